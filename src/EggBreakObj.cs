@@ -1,0 +1,171 @@
+using System.Collections;
+using DG.Tweening;
+using UnityEngine;
+
+public class EggBreakObj : MonoBehaviour
+{
+	private void Start()
+	{
+		Screen.orientation = ScreenOrientation.LandscapeLeft;
+		Camera.main.aspect = 1.5f;
+		this.BarBool = false;
+		if (SelectionObj.CheeseMaker)
+		{
+			Transform transform = Needle.transform;
+			Vector3 end_value = new Vector3(0f, 0f, -270f);
+			float duration = Timer;
+			RotateMode rotateMode = RotateMode.FastBeyond360;
+			Tweener tweener = transform.DOLocalRotate(end_value, duration, rotateMode);
+			Ease ease = Ease.Linear;
+			TweenCallback action = delegate
+			{
+				GameObject.Find("TikTik").GetComponent<AudioSource>().Play();
+				Transform transform2 = Needle.transform;
+				Vector3 end_value2 = new Vector3(0f, 0f, 0f);
+				float duration2 = Timer / 4f;
+				RotateMode rotateMode2 = RotateMode.FastBeyond360;
+				Tweener tweener2 = transform2.DOLocalRotate(end_value2, duration2, rotateMode2);
+				Ease ease2 = Ease.Linear;
+				TweenCallback action2 = delegate
+				{
+					GameObject.Find("TaskComplete").GetComponent<LevelComp>().StartCoroutine(GameObject.Find("TaskComplete").GetComponent<LevelComp>().TaskComp());
+					GameObject.Find("TikTik").GetComponent<AudioSource>().Stop();
+					GameObject.Find("Needle").transform.DOPause();
+					if (GameObject.Find("PausePopUp"))
+					{
+						GameObject.Find("PausePopUp").SetActive(false);
+					}
+				};
+				tweener2.SetEase(ease2).OnComplete(action2);
+			};
+			tweener.SetEase(ease).OnComplete(action);
+			// Checked in Start, when the bar is at its starting width.
+			if (this.FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 2)
+			{
+				SelectionObj.Cheese_LockNum = 2;
+			}
+		}
+	}
+
+	private void Update()
+	{
+		Screen.orientation = ScreenOrientation.LandscapeLeft;
+		if (this.BarBool)
+		{
+			// The bar grows 1 unit per second until it reaches val, so each egg fills it
+			// gradually.
+			if (this.FillBar.size.x < this.val)
+			{
+				this.FillBar.size = new Vector2(this.FillBar.size.x + 1f * Time.deltaTime, this.FillBar.size.y);
+			}
+			else
+			{
+				this.BarBool = false;
+			}
+		}
+	}
+
+	public IEnumerator EggWork(GameObject obj)
+	{
+		// The 0.65 second wait lets the cracking play out before the bowl is shown.
+		yield return new WaitForSeconds(0.65f);
+		GameObject.Find("EggBowl").GetComponent<SpriteRenderer>().enabled = true;
+		// Hides the egg's first grandchild once it has cracked.
+		obj.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.SetActive(false);
+		iTween.RotateTo(obj, iTween.Hash(new object[]
+		{
+			"z",
+			1024f,
+			"speed",
+			250f,
+			"easetype",
+			iTween.EaseType.linear,
+			"loopType",
+			iTween.LoopType.loop
+		}));
+		iTween.MoveTo(obj, iTween.Hash(new object[]
+		{
+			"x",
+			7.22f,
+			"y",
+			1.07f,
+			"time",
+			0.6f,
+			"islocal",
+			true,
+			"easetype",
+			iTween.EaseType.linear
+		}));
+		if (obj.name == "Egg1")
+		{
+			// The targets 1, 1.6 and 2.16 are cumulative, so each egg adds to the width reached by
+			// the one before.
+			this.val = 1f;
+			this.BarBool = true;
+			// Egg2 becomes draggable only after Egg1 is used, which forces the order Egg1, Egg2,
+			// Egg3.
+			GameObject.Find("Egg2").AddComponent<EggBreakDrag>();
+		}
+		if (obj.name == "Egg2")
+		{
+			this.val = 1.6f;
+			this.BarBool = true;
+			GameObject.Find("Egg3").AddComponent<EggBreakDrag>();
+		}
+		if (obj.name == "Egg3")
+		{
+			this.val = 2.16f;
+			this.BarBool = true;
+			// A short delay before finishing; the bar may still be growing when the width check
+			// below runs.
+			yield return new WaitForSeconds(0.2f);
+			GameObject.Find("TaskComplete").GetComponent<LevelComp>().StartCoroutine(GameObject.Find("TaskComplete").GetComponent<LevelComp>().TaskComp());
+			GameObject.Find("Needle").transform.DOPause();
+			if (GameObject.Find("PausePopUp"))
+			{
+				GameObject.Find("PausePopUp").SetActive(false);
+			}
+			if (this.FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 2)
+			{
+				SelectionObj.Cheese_LockNum = 2;
+			}
+		}
+		yield break;
+	}
+
+	private void PauseClick()
+	{
+		this.PausePopup.SetActive(true);
+		Time.timeScale = 0f;
+	}
+
+	private void RestartClick()
+	{
+		Time.timeScale = 1f;
+		AudioListener.volume = 1f;
+		Application.LoadLevel("3.2EggBreak");
+	}
+
+	private void BackClick()
+	{
+		Time.timeScale = 1f;
+		AudioListener.volume = 1f;
+		Application.LoadLevel("3.0OmelateLevelSelec");
+	}
+
+	public static bool IsTime;
+
+	public GameObject Needle;
+
+	public GameObject PausePopup;
+
+	public SpriteRenderer FillBar;
+
+	public Sprite eggBrake;
+
+	private float val;
+
+	private bool BarBool;
+
+	private float Timer = 20f;
+}
