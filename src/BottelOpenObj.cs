@@ -41,18 +41,15 @@ public class BottelOpenObj : MonoBehaviour
 						{
 							GameObject.Find("PausePopUp").SetActive(false);
 						}
+						if(FillBar.size.x > 1.5f)
+						{
+							if(SelectionObj.Cheese_LockNum < 3)
+							{
+								SelectionObj.Cheese_LockNum = 3;
+							}
+						}
 					});
 				});
-
-			// This runs right after the tweens start, so it sees the bar as the scene loads it,
-			// not after any play.
-			if(FillBar.size.x > 1.5f)
-			{
-				if(SelectionObj.Cheese_LockNum < 3)
-				{
-					SelectionObj.Cheese_LockNum = 3;
-				}
-			}
 		}
 		TsAdsManager.ShowUnityAd();
 	}

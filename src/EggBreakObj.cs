@@ -35,15 +35,14 @@ public class EggBreakObj : MonoBehaviour
 					{
 						GameObject.Find("PausePopUp").SetActive(false);
 					}
+					if (this.FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 2)
+					{
+						SelectionObj.Cheese_LockNum = 2;
+					}
 				};
 				tweener2.SetEase(ease2).OnComplete(action2);
 			};
 			tweener.SetEase(ease).OnComplete(action);
-			// Checked in Start, when the bar is at its starting width.
-			if (this.FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 2)
-			{
-				SelectionObj.Cheese_LockNum = 2;
-			}
 		}
 	}
 

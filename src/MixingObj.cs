@@ -36,14 +36,12 @@ public class MixingObj : MonoBehaviour
 					{
 						GameObject.Find("PausePopUp").SetActive(false);
 					}
+					if (FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 4)
+					{
+						SelectionObj.Cheese_LockNum = 4;
+					}
 				});
 			});
-			// This runs once at Start, not when the gauge finishes, and it only raises
-			// Cheese_LockNum to 4, never lowers it.
-			if (FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 4)
-			{
-				SelectionObj.Cheese_LockNum = 4;
-			}
 		}
 	}
 

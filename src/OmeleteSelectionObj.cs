@@ -116,6 +116,7 @@ public class OmeleteSelectionObj : MonoBehaviour {
         }
         else
         {
+            AdController.Add(RndmAd);
             if (RndmAd == 1)
             {
 				TsAdsManager.ShowAdmobInterstitial();

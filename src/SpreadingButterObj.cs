@@ -29,13 +29,11 @@ public class SpreadingButterObj : MonoBehaviour {
 					if (GameObject.Find ("PausePopUp")) {
 						GameObject.Find ("PausePopUp").SetActive (false);
 					}
+					if (FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 5) {
+						SelectionObj.Cheese_LockNum = 5;
+					}
 				});
 			});
-			// Checked once in Start, right after the tween is set up, not when the timer ends, so
-			// it sees the bar as the scene began.
-			if (FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 5) {
-				SelectionObj.Cheese_LockNum = 5;
-			}
 		}
 	}
 

@@ -78,7 +78,7 @@ public class mainmenu : MonoBehaviour
     }
     public void OnMoreGames()
     {
-        
+        TsAdsManager.LoadMoreFun();
     }
     /// <summary>
     /// Disables every menu button while the privacy panel is open so taps cannot pass through;

@@ -1,0 +1,8 @@
+/// <summary>
+/// Where TsAdsManager places the banner.
+/// </summary>
+public enum AMPosition
+{
+	Top,
+	Bottom
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[RequireComponent(typeof(BoxCollider))]
+public class PizzaRollDoughDrag : MonoBehaviour
+{
+	private void OnMouseDown()
+	{
+		this.lastPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+	}
+
+	private void OnMouseDrag()
+	{
+		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		this.Roll(PizzaRollDoughObj.Comp_Bool && vector != this.lastPos);
+		this.lastPos = vector;
+	}
+
+	private void OnMouseUp()
+	{
+		this.Roll(false);
+	}
+
+	private void Roll(bool on)
+	{
+		PizzaRollDoughObj.BarBool = on;
+		GameObject.Find("Hand").GetComponent<Animator>().enabled = on;
+		GameObject.Find("Dough").GetComponent<Animator>().enabled = on;
+	}
+
+	private Vector3 lastPos;
+}
