@@ -13,7 +13,7 @@ public class CheeseCutDrag : MonoBehaviour
 	{
 		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + this.offset;
 		vector.z = base.transform.position.z;
-		// Only a moving grater grates: the bar grows toward 2.16 while the pointer moves.
+		// Only a moving tool works: the bar grows toward 2.16 while the pointer moves.
 		if (vector != base.transform.position)
 		{
 			SpriteRenderer component = GameObject.Find("Fill").GetComponent<SpriteRenderer>();

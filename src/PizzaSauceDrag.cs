@@ -18,9 +18,10 @@ public class PizzaSauceDrag : MonoBehaviour
 		Vector3 pan = GameObject.Find("Pan").transform.position;
 		PizzaSauceObj.BarBool = vector != this.lastPos && Mathf.Abs(vector.x - pan.x) < 1.5f && Mathf.Abs(vector.y - pan.y) < 1.5f;
 		Transform sauce = GameObject.Find("SaucePizza").transform;
-		if (PizzaSauceObj.BarBool && sauce.localScale.x < 1f)
+		if (PizzaSauceObj.BarBool)
 		{
-			sauce.localScale = new Vector3(sauce.localScale.x + 0.17f * Time.deltaTime, sauce.localScale.y + 0.17f * Time.deltaTime, 1f);
+			float scale = Mathf.Min(sauce.localScale.x + 0.17f * Time.deltaTime, 1f);
+			sauce.localScale = new Vector3(scale, scale, 1f);
 		}
 		this.lastPos = vector;
 	}

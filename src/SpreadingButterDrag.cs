@@ -1,33 +1,6 @@
-using UnityEngine;
-
-[RequireComponent(typeof(BoxCollider))]
-public class SpreadingButterDrag : MonoBehaviour
+/// <summary>
+/// Spreading the butter: the knife grows the bar while it moves, as the grater does.
+/// </summary>
+public class SpreadingButterDrag : CheeseCutDrag
 {
-	private void OnMouseDown()
-	{
-		this.startPos = base.transform.localPosition;
-		this.offset = base.transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
-	}
-
-	private void OnMouseDrag()
-	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + this.offset;
-		vector.z = base.transform.position.z;
-		// Only a moving knife spreads: the bar grows toward 2.16 while the pointer moves.
-		if (vector != base.transform.position)
-		{
-			SpriteRenderer component = GameObject.Find("Fill").GetComponent<SpriteRenderer>();
-			component.size = new Vector2(Mathf.Min(component.size.x + 0.5f * Time.deltaTime, 2.16f), component.size.y);
-		}
-		base.transform.position = vector;
-	}
-
-	private void OnMouseUp()
-	{
-		base.transform.localPosition = this.startPos;
-	}
-
-	private Vector3 startPos;
-
-	private Vector3 offset;
 }

@@ -79,7 +79,7 @@ public static class SceneHost
 			l.StarsFill = new[] { Child(l, "Star1"), Child(l, "Star2"), Child(l, "Star3") };
 			l.RetryBtn = Retry = Child(l, "Retry");
 			l.NextBtn = Next = Child(l, "Next");
-			l.BackBtn = Back = Child(l, "Back");
+			l.BackBtn = Back = Obj("Back", l.gameObject);
 			l.Happy = Child(l, "Happy");
 			l.Normal = Child(l, "Normal");
 			l.Normal.SetActive(true);
