@@ -1,45 +1,27 @@
 using UnityEngine;
 
-[RequireComponent(typeof(BoxCollider))]
-public class CabbageIngredDrag : MonoBehaviour
+/// <summary>
+/// The onion plate, then the crumbs, salt, nutmeg and pepper, dropped on the meat bowl go in.
+/// </summary>
+public class CabbageIngredDrag : DropDrag
 {
-	private void OnMouseDown()
+	protected override GameObject Target()
 	{
-		this.startPos = base.transform.position;
-		this.offset = base.transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		return GameObject.Find("MeatBowl");
 	}
 
-	private void OnMouseDrag()
+	protected override void Dropped(GameObject target)
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + this.offset;
-		base.transform.position = new Vector3(vector.x, vector.y, this.startPos.z);
-	}
-
-	private void OnMouseUp()
-	{
-		Vector3 vector = GameObject.Find("MeatBowl").transform.position;
-		if (Mathf.Abs(base.transform.position.x - vector.x) < 1.5f && Mathf.Abs(base.transform.position.y - vector.y) < 1.5f)
+		Object.Destroy(base.GetComponent<selectEffect>());
+		iTween.Stop(base.gameObject);
+		CabbageIngredObj ingred = Object.FindObjectOfType<CabbageIngredObj>();
+		if (base.name == "CrumsBowl" || base.name == "Salt" || base.name == "Nutmeg" || base.name == "BlackPepper")
 		{
-			UnityEngine.Object.Destroy(base.GetComponent<selectEffect>());
-			iTween.Stop(base.gameObject);
-			CabbageIngredObj ingred = UnityEngine.Object.FindObjectOfType<CabbageIngredObj>();
-			if (base.name == "CrumsBowl" || base.name == "Salt" || base.name == "Nutmeg" || base.name == "BlackPepper")
-			{
-				ingred.StartCoroutine(ingred.CrumsWorking(base.gameObject));
-			}
-			else
-			{
-				ingred.StartCoroutine(ingred.OnionsWorking(base.gameObject));
-			}
-			UnityEngine.Object.Destroy(this);
+			ingred.StartCoroutine(ingred.CrumsWorking(base.gameObject));
 		}
 		else
 		{
-			base.transform.position = this.startPos;
+			ingred.StartCoroutine(ingred.OnionsWorking(base.gameObject));
 		}
 	}
-
-	private Vector3 startPos;
-
-	private Vector3 offset;
 }

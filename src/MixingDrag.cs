@@ -1,58 +1,55 @@
 using UnityEngine;
 
-[RequireComponent(typeof(BoxCollider))]
-public class MixingDrag : MonoBehaviour
+/// <summary>
+/// Bottle, Pepper and Salt dropped over the bowl pour (child 0); the sticks stir in the bowl.
+/// </summary>
+public class MixingDrag : DropDrag
 {
-	private void OnMouseDown()
+	protected override void OnMouseDown()
 	{
-		this.startPos = base.transform.localPosition;
-		this.offset = base.transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		if (base.gameObject.name == "Sticks")
+		base.OnMouseDown();
+		if (base.name == "Sticks")
 		{
 			SoundManager.instance.PlayLoop(SoundManager.instance.Mixer);
 		}
 	}
 
-	private void OnMouseDrag()
+	protected override void OnMouseDrag()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + this.offset;
-		vector.z = base.transform.position.z;
+		Vector3 vector = base.transform.position;
+		base.OnMouseDrag();
 		// The sticks stir only while they move in the bowl: the bar grows toward 2.16.
-		if (base.gameObject.name == "Sticks" && vector != base.transform.position && this.OverBowl())
+		if (base.name == "Sticks" && vector != base.transform.position && base.Over(this.Target()))
 		{
 			SpriteRenderer component = GameObject.Find("Fill").GetComponent<SpriteRenderer>();
 			component.size = new Vector2(Mathf.Min(component.size.x + 0.5f * Time.deltaTime, 2.16f), component.size.y);
 		}
-		base.transform.position = vector;
 	}
 
-	private void OnMouseUp()
+	protected override void OnMouseUp()
 	{
-		// Bottle, Pepper and Salt dropped over the bowl pour (child 0); anything else goes back.
-		if (base.gameObject.name != "Sticks" && this.OverBowl())
+		if (base.name == "Sticks")
 		{
-			base.GetComponent<SpriteRenderer>().enabled = false;
-			base.transform.GetChild(0).gameObject.SetActive(true);
-			MixingObj mixingObj = Object.FindObjectOfType<MixingObj>();
-			mixingObj.StartCoroutine(mixingObj.WorkMix(base.gameObject, this.startPos, base.GetComponent<SpriteRenderer>().sortingOrder));
-			Object.Destroy(this);
+			SoundManager.instance.StopLoop(SoundManager.instance.Mixer);
 		}
-		else
-		{
-			if (base.gameObject.name == "Sticks")
-			{
-				SoundManager.instance.StopLoop(SoundManager.instance.Mixer);
-			}
-			base.transform.localPosition = this.startPos;
-		}
+		base.OnMouseUp();
 	}
 
-	private bool OverBowl()
+	protected override GameObject Target()
 	{
-		return Vector2.Distance(base.transform.position, GameObject.Find("BMilk").transform.position) < 1f;
+		return GameObject.Find("BMilk");
 	}
 
-	private Vector3 startPos;
+	protected override bool Takes(GameObject target)
+	{
+		return base.name != "Sticks" && base.Over(target);
+	}
 
-	private Vector3 offset;
+	protected override void Dropped(GameObject target)
+	{
+		base.GetComponent<SpriteRenderer>().enabled = false;
+		base.transform.GetChild(0).gameObject.SetActive(true);
+		MixingObj mixingObj = Object.FindObjectOfType<MixingObj>();
+		mixingObj.StartCoroutine(mixingObj.WorkMix(base.gameObject, this.startPos, base.GetComponent<SpriteRenderer>().sortingOrder));
+	}
 }

@@ -1,41 +1,26 @@
 using UnityEngine;
 
-[RequireComponent(typeof(BoxCollider))]
-public class PizzaCheeseDrag : MonoBehaviour
+/// <summary>
+/// A cheese piece dropped on the moving pan stays on it and grows the bar; the last one ends the step.
+/// </summary>
+public class PizzaCheeseDrag : DropDrag
 {
-	private void OnMouseDown()
+	protected override GameObject Target()
 	{
-		this.startPos = base.transform.localPosition;
+		return Object.FindObjectOfType<PizzaCheeseObj>().Pan;
 	}
 
-	private void OnMouseDrag()
+	protected override void Dropped(GameObject target)
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		base.transform.position = new Vector3(vector.x, vector.y, base.transform.position.z);
-	}
-
-	private void OnMouseUp()
-	{
-		PizzaCheeseObj obj = UnityEngine.Object.FindObjectOfType<PizzaCheeseObj>();
-		Vector3 pan = obj.Pan.transform.position;
-		if (Mathf.Abs(base.transform.position.x - pan.x) < 1.5f && Mathf.Abs(base.transform.position.y - pan.y) < 1.5f)
+		Transform father = base.transform.parent;
+		// Each piece adds an equal share of what is left, so the last one fills the bar to 2.16.
+		PizzaCheeseObj.val += (2.16f - PizzaCheeseObj.val) / father.childCount;
+		PizzaCheeseObj.BarBool = true;
+		base.transform.parent = target.transform;
+		if (father.childCount == 0)
 		{
-			Transform father = base.transform.parent;
-			// Each piece adds an equal share of what is left, so the last one fills the bar to 2.16.
-			PizzaCheeseObj.val += (2.16f - PizzaCheeseObj.val) / father.childCount;
-			PizzaCheeseObj.BarBool = true;
-			base.transform.parent = obj.Pan.transform;
-			if (father.childCount == 0)
-			{
-				obj.StartCoroutine(obj.CompCheck());
-			}
-			UnityEngine.Object.Destroy(this);
-		}
-		else
-		{
-			base.transform.localPosition = this.startPos;
+			PizzaCheeseObj obj = Object.FindObjectOfType<PizzaCheeseObj>();
+			obj.StartCoroutine(obj.CompCheck());
 		}
 	}
-
-	private Vector3 startPos;
 }

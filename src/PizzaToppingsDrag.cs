@@ -1,48 +1,34 @@
 using UnityEngine;
 
-[RequireComponent(typeof(BoxCollider))]
-public class PizzaToppingsDrag : MonoBehaviour
+/// <summary>
+/// A plate dropped on the pan tips its toppings in; a pepperoni slice dropped on the moving pan stays on
+/// it and grows the bar, and the last one ends the step.
+/// </summary>
+public class PizzaToppingsDrag : DropDrag
 {
-	private void OnMouseDown()
+	protected override GameObject Target()
 	{
-		this.startPos = base.transform.localPosition;
+		return Object.FindObjectOfType<PizzaToppingsObj>().Pan;
 	}
 
-	private void OnMouseDrag()
+	protected override void Dropped(GameObject target)
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		base.transform.position = new Vector3(vector.x, vector.y, base.transform.position.z);
-	}
-
-	private void OnMouseUp()
-	{
-		PizzaToppingsObj obj = UnityEngine.Object.FindObjectOfType<PizzaToppingsObj>();
-		Vector3 pan = obj.Pan.transform.position;
-		if (Mathf.Abs(base.transform.position.x - pan.x) < 1.5f && Mathf.Abs(base.transform.position.y - pan.y) < 1.5f)
+		PizzaToppingsObj obj = Object.FindObjectOfType<PizzaToppingsObj>();
+		Transform father = base.transform.parent;
+		if (father == GameObject.Find("PepperoniPlate").transform)
 		{
-			Transform father = base.transform.parent;
-			if (father == GameObject.Find("PepperoniPlate").transform)
+			// Each slice adds an equal share of what is left, so the last one fills the bar to 2.16.
+			PizzaToppingsObj.val += (2.16f - PizzaToppingsObj.val) / father.childCount;
+			PizzaToppingsObj.BarBool = true;
+			base.transform.parent = target.transform;
+			if (father.childCount == 0)
 			{
-				// Each slice adds an equal share of what is left, so the last one fills the bar to 2.16.
-				PizzaToppingsObj.val += (2.16f - PizzaToppingsObj.val) / father.childCount;
-				PizzaToppingsObj.BarBool = true;
-				base.transform.parent = obj.Pan.transform;
-				if (father.childCount == 0)
-				{
-					obj.StartCoroutine(obj.CompCheck());
-				}
+				obj.StartCoroutine(obj.CompCheck());
 			}
-			else
-			{
-				obj.StartCoroutine(obj.PlateWorking(base.transform.GetChild(0).gameObject, base.gameObject));
-			}
-			UnityEngine.Object.Destroy(this);
 		}
 		else
 		{
-			base.transform.localPosition = this.startPos;
+			obj.StartCoroutine(obj.PlateWorking(base.transform.GetChild(0).gameObject, base.gameObject));
 		}
 	}
-
-	private Vector3 startPos;
 }

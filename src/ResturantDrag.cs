@@ -1,37 +1,23 @@
 using UnityEngine;
 
-[RequireComponent(typeof(BoxCollider))]
-public class ResturantDrag : MonoBehaviour
+/// <summary>
+/// The dish dropped on the customer's table stays there.
+/// </summary>
+public class ResturantDrag : DropDrag
 {
-	private void OnMouseDown()
+	protected override GameObject Target()
 	{
-		this.startPos = base.transform.position;
-		this.offset = base.transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		return Object.FindObjectOfType<ResturantObj>().Paths[ResturantObj.TableNmbr];
 	}
 
-	private void OnMouseDrag()
+	protected override bool Takes(GameObject target)
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + this.offset;
-		base.transform.position = new Vector3(vector.x, vector.y, this.startPos.z);
+		return target.activeInHierarchy && base.Over(target);
 	}
 
-	private void OnMouseUp()
+	protected override void Dropped(GameObject target)
 	{
-		GameObject path = UnityEngine.Object.FindObjectOfType<ResturantObj>().Paths[ResturantObj.TableNmbr];
-		Vector3 vector = path.transform.position;
-		if (path.activeInHierarchy && Mathf.Abs(base.transform.position.x - vector.x) < 1f && Mathf.Abs(base.transform.position.y - vector.y) < 1f)
-		{
-			base.transform.position = new Vector3(vector.x, vector.y, this.startPos.z);
-			GameObject.Find("HandAnim").GetComponent<SpriteRenderer>().enabled = false;
-			UnityEngine.Object.Destroy(this);
-		}
-		else
-		{
-			base.transform.position = this.startPos;
-		}
+		base.transform.position = new Vector3(target.transform.position.x, target.transform.position.y, base.transform.position.z);
+		GameObject.Find("HandAnim").GetComponent<SpriteRenderer>().enabled = false;
 	}
-
-	private Vector3 startPos;
-
-	private Vector3 offset;
 }

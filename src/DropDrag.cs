@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// What the drop drags share: the pressed object follows the pointer; dropped on its target it is
+/// taken and its drag ends, anywhere else it goes back to where it was pressed.
+/// </summary>
+[RequireComponent(typeof(BoxCollider))]
+public abstract class DropDrag : MonoBehaviour
+{
+	protected virtual void OnMouseDown()
+	{
+		this.startPos = base.transform.localPosition;
+		this.offset = base.transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
+	}
+
+	protected virtual void OnMouseDrag()
+	{
+		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + this.offset;
+		base.transform.position = new Vector3(vector.x, vector.y, base.transform.position.z);
+	}
+
+	protected virtual void OnMouseUp()
+	{
+		GameObject target = this.Target();
+		if (this.Takes(target))
+		{
+			this.Dropped(target);
+			Object.Destroy(this);
+		}
+		else
+		{
+			base.transform.localPosition = this.startPos;
+		}
+	}
+
+	protected virtual bool Takes(GameObject target)
+	{
+		return this.Over(target);
+	}
+
+	// Within a unit of the target's position, across and up.
+	protected bool Over(GameObject target)
+	{
+		Vector3 vector = target.transform.position;
+		return Mathf.Abs(base.transform.position.x - vector.x) < 1f && Mathf.Abs(base.transform.position.y - vector.y) < 1f;
+	}
+
+	protected abstract GameObject Target();
+
+	protected abstract void Dropped(GameObject target);
+
+	protected Vector3 startPos;
+
+	private Vector3 offset;
+}
