@@ -272,34 +272,7 @@ public class CabbageTests
 		Assert.Equal("2.1Resturant", Engine.LevelAsked);
 		Assert.Equal(4, PlayerPrefs.GetInt("AllServed"));
 
-		SceneHost.Common();
-		GameObject host = new GameObject("Restaurant");
-		host.SetActive(false);
-		ResturantObj r = host.AddComponent<ResturantObj>();
-		r.Door = SceneHost.Obj("Door");
-		r.Dish = SceneHost.Obj("Dish");
-		r.Dish.transform.localScale = Vector3.zero;
-		r.Paths = new GameObject[3];
-		GameObject people = SceneHost.Obj("Characters");
-		for (int i = 0; i < 4; i++)
-		{
-			SceneHost.Obj("Food", r.Dish).SetActive(false);
-			GameObject man = SceneHost.Obj("Customer", people);
-			man.AddComponent<Animator>();
-			SceneHost.Obj("Face", man);
-			man.SetActive(false);
-			if (i < 3)
-			{
-				r.Paths[i] = SceneHost.Obj("Path");
-				r.Paths[i].SetActive(false);
-			}
-		}
-		foreach (string name in new[] { "p1", "p2", "Hand1", "HandAnim", "DoorKnock", "FootSteps", "Recepi" })
-		{
-			SceneHost.Obj(name).AddComponent<AudioSource>();
-		}
-		host.SetActive(true);
-		SceneHost.Button(r.Door, "Door_Click", host);
+		ResturantObj r = SceneHost.Restaurant();
 		Engine.Run(0.5f);
 		Tap("Door", 6.5f);
 		for (int i = 0; i < 4; i++)

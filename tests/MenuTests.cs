@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using ChartboostSDK;
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -59,23 +58,6 @@ public class MenuTests : IDisposable
 		new GameObject("Main Camera").AddComponent<Camera>().transform.localPosition = new Vector3(0f, 0f, -10f);
 	}
 
-	static Component Inactive(Type type, string name, Action<Component> set)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		Component c = go.AddComponent(type);
-		set(c);
-		go.SetActive(true);
-		return c;
-	}
-
-	static GameObject Hidden(string name, GameObject parent = null)
-	{
-		GameObject go = Obj(name, parent);
-		go.SetActive(false);
-		return go;
-	}
-
 	// Scene 1: Btn1..4 (All_ButtonsClick i), Recipe1..4 with Make (arg 1) and Learn (arg 0), popups.
 	static void Selection()
 	{
@@ -101,28 +83,6 @@ public class MenuTests : IDisposable
 			Button(s.VideoBtn, "ShowRewardedAd", s.gameObject);
 			s.ErrorPop = Hidden("ErrorPop");
 		});
-	}
-
-	// A level select: its buttons (tk2dButton, jelly_effect2 off) under Level_Buttons at scale 0.
-	static GameObject[] LevelSelect(Type type)
-	{
-		Scene();
-		GameObject group = Obj("Level_Buttons");
-		GameObject[] buttons = null;
-		Inactive(type, "LevelSelect", c =>
-		{
-			buttons = type.GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Select(m => m.Name).Where(m => m.EndsWith("Click")).Select(m =>
-			{
-				GameObject b = Obj(m, group);
-				Button(b, m, c.gameObject).enabled = false;
-				b.AddComponent<jelly_effect2>().enabled = false;
-				return b;
-			}).ToArray();
-			type.GetField("LevelButtons").SetValue(c, buttons);
-			type.GetField("ReadyUse").SetValue(c, Ready);
-		});
-		group.transform.localScale = Vector3.zero;
-		return buttons;
 	}
 
 	static void Maker(bool on)
@@ -317,7 +277,7 @@ public class MenuTests : IDisposable
 		{
 			string[] level = levels.Split(' ');
 			Maker(true);
-			GameObject[] buttons = LevelSelect(type);
+			GameObject[] buttons = LevelSelect(type, c => type.GetField("ReadyUse").SetValue(c, Ready));
 			Run(1.2f);
 			Near(1f, Find("Level_Buttons").transform.localScale.x);
 			Assert.Equal(new[] { Ready, Ready, Ready, Color.white, Color.white, Color.white }, buttons.Select(b => b.GetComponent<SpriteRenderer>().color));
@@ -398,40 +358,19 @@ public class MenuTests : IDisposable
 	{
 		OmeleteMakingObj.OmelteServe = PizzaMakingObj.Pizza_Serve = MatchingObj.Cabbage_Serve = false;
 		SteakMakingObj.Steak_Serve = true;
-		Scene();
-		GameObject people = Obj("Characters", null, -8f, 0f);
-		for (int i = 0; i < 4; i++)
-		{
-			Hidden("Walk", Obj("Customer" + i, people).AddComponent<Animator>().gameObject);
-			people.transform.GetChild(i).gameObject.SetActive(false);
-		}
-		Obj("p1", null, -3f);
-		Obj("p2", null, -3f, 1f);
-		Obj("Hand1");
-		SpriteRenderer hand = Obj("HandAnim").GetComponent<SpriteRenderer>();
-		hand.enabled = false;
-		AudioSource[] audio = Array.ConvertAll(new[] { "DoorKnock", "FootSteps", "Recepi" }, n => new GameObject(n).AddComponent<AudioSource>());
-		ResturantObj r = (ResturantObj)Inactive(typeof(ResturantObj), "Resturant", c =>
-		{
-			ResturantObj o = (ResturantObj)c;
-			o.DoorOpen = new Sprite("DoorOpen");
-			o.Door = Obj("Door");
-			o.Dish = Obj("Dish", null, 0f, -3f);
-			Array.ForEach(new[] { "D0", "D1", "D2", "D3" }, n => Hidden(n, o.Dish));
-			o.Dish.transform.localScale = Vector3.zero;
-			o.Paths = new[] { 0, 1, 2 }.Select(i => Hidden("Path")).ToArray();
-		});
-		Button(r.Door, "Door_Click", r.gameObject);
-		Button(Obj("Next"), "NextClick", r.gameObject);
+		ResturantObj r = Restaurant();
+		Transform people = Find("Characters").transform;
+		SpriteRenderer hand = Find("HandAnim").GetComponent<SpriteRenderer>();
+		AudioSource steps = Find("FootSteps").GetComponent<AudioSource>();
 		Run(0.1f);
 		Assert.Single(Enumerable.Range(0, 4), i => On("Customer" + i));
 		Tap("Door");
 		Run(0.2f);
-		Assert.Equal(("DoorOpen", true), (r.Door.GetComponent<SpriteRenderer>().sprite.name, audio[1].isPlaying));
+		Assert.Equal(("DoorOpen", true), (r.Door.GetComponent<SpriteRenderer>().sprite.name, steps.isPlaying));
 		Run(5.5f);
-		Assert.Equal((new Vector3(-3f, 1f, 0f), false), (people.transform.localPosition, audio[1].isPlaying));
+		Assert.Equal((new Vector3(-3f, 1f, 0f), false), (people.localPosition, steps.isPlaying));
 		Run(0.6f);
-		Assert.Equal((true, 1f, true), (On("D1"), r.Dish.transform.localScale.x, hand.enabled));
+		Assert.Equal((true, 1f, true), (On("Food1"), r.Dish.transform.localScale.x, hand.enabled));
 		Vector3 away = new Vector3(6f, 3f, 0f), start = r.Dish.transform.position;
 		foreach ((Vector3 to, Vector3 at) in new[] { (away, start), (new Vector3(0.3f, -0.2f, 0f), Vector3.zero), (away, Vector3.zero) })
 		{

@@ -319,69 +319,15 @@ public class OmeletteTests
 	// Scene 3.0: only the steps up to the lock number can be chosen.
 	static void Select(int step)
 	{
-		SceneHost.Common();
-		GameObject row = SceneHost.Obj("Level_Buttons");
-		string[] clicks = { "CheeseCutClick", "EggBreakClick", "MilkClick", "MixingClick", "SpreadingClick", "OmeleteMakingClick" };
-		GameObject select = new GameObject("Select");
-		select.SetActive(false);
-		OmeleteSelectionObj levels = select.AddComponent<OmeleteSelectionObj>();
-		levels.LevelButtons = new GameObject[6];
-		for (int i = 0; i < 6; i++)
-		{
-			levels.LevelButtons[i] = SceneHost.Obj("Level" + i, row);
-			SceneHost.Button(levels.LevelButtons[i], clicks[i], select).enabled = false;
-			levels.LevelButtons[i].AddComponent<jelly_effect2>().enabled = false;
-		}
-		select.SetActive(true);
+		GameObject[] levels = SceneHost.LevelSelect(typeof(OmeleteSelectionObj));
 		Engine.Run(0.5f);
 		if (step < 5)
 		{
-			Engine.Click(levels.LevelButtons[step + 1]);
+			Engine.Click(levels[step + 1]);
 			Assert.Null(Engine.LevelAsked);
 		}
-		Engine.Click(levels.LevelButtons[step]);
+		Engine.Click(levels[step]);
 		Assert.Equal(Scenes[step], Engine.LevelAsked);
-	}
-
-	// Scene 2.1: the customer walks in at the door's tap and the served dish is shown.
-	static GameObject Restaurant()
-	{
-		SceneHost.Common();
-		GameObject people = SceneHost.Obj("Characters", null, 8f, 0f);
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject customer = SceneHost.Obj("Customer" + i, people);
-			customer.AddComponent<Animator>();
-			SceneHost.Obj("Face", customer).SetActive(false);
-			customer.SetActive(false);
-		}
-		foreach (string name in new[] { "DoorKnock", "FootSteps", "Recepi" })
-		{
-			new GameObject(name).AddComponent<AudioSource>();
-		}
-		SceneHost.Obj("Hand1");
-		SceneHost.Obj("p1", null, 2f, 0f);
-		SceneHost.Obj("p2", null, 0f, 0f);
-		SceneHost.Obj("HandAnim").GetComponent<SpriteRenderer>().enabled = false;
-		GameObject dish = null;
-		GameObject room = new GameObject("Resturant");
-		room.SetActive(false);
-		ResturantObj host = room.AddComponent<ResturantObj>();
-		host.Door = SceneHost.Obj("Door", null, 6f, 0f);
-		host.Dish = dish = SceneHost.Obj("Dish", null, -4f, -3f);
-		host.Paths = new GameObject[3];
-		for (int i = 0; i < 4; i++)
-		{
-			SceneHost.Obj("Food" + i, dish).SetActive(false);
-			if (i < 3)
-			{
-				host.Paths[i] = SceneHost.Obj("Path" + i, null, -2f + 2f * i, 0f);
-				host.Paths[i].SetActive(false);
-			}
-		}
-		SceneHost.Button(host.Door, "Door_Click", room);
-		room.SetActive(true);
-		return dish;
 	}
 
 	[Fact]
@@ -405,7 +351,7 @@ public class OmeletteTests
 		Engine.Click(SceneHost.Next);
 		Engine.Run(4f);
 		Assert.Equal("2.1Resturant", Engine.LevelAsked);
-		GameObject dish = Restaurant();
+		GameObject dish = SceneHost.Restaurant().Dish;
 		Engine.Run(1f);
 		Engine.Click(GameObject.Find("Door"));
 		Engine.Run(6.5f);

@@ -278,64 +278,6 @@ public class PizzaTests
 		}
 	}
 
-	static GameObject[] LevelSelect()
-	{
-		SceneHost.Common();
-		string[] clicks = { "KneadDoughClick", "RollDoughClick", "PizzaSauceClick", "PizzaCheeseClick", "PizzaToppingClick", "PizzaMakingClick" };
-		GameObject row = SceneHost.Obj("Level_Buttons");
-		GameObject go = new GameObject("LevelSelect");
-		go.SetActive(false);
-		PizzaSelectionObj select = go.AddComponent<PizzaSelectionObj>();
-		select.LevelButtons = new GameObject[6];
-		for (int i = 0; i < 6; i++)
-		{
-			GameObject button = select.LevelButtons[i] = SceneHost.Obj("Level" + i, row, i);
-			SceneHost.Button(button, clicks[i], go).enabled = false;
-			button.AddComponent<jelly_effect2>().enabled = false;
-		}
-		go.SetActive(true);
-		return select.LevelButtons;
-	}
-
-	static GameObject Restaurant()
-	{
-		SceneHost.Common();
-		Transform people = Group("Characters", null, 8f, 0f, 4).transform;
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject man = people.GetChild(i).gameObject;
-			man.AddComponent<Animator>();
-			SceneHost.Obj("Walk", man).SetActive(false);
-			man.SetActive(false);
-		}
-		foreach (string name in new[] { "DoorKnock", "FootSteps", "Recepi" })
-		{
-			new GameObject(name).AddComponent<AudioSource>();
-		}
-		SceneHost.Obj("Hand1");
-		SceneHost.Obj("p1", null, 3f);
-		SceneHost.Obj("p2", null, 1f, 1f);
-		SceneHost.Obj("HandAnim");
-		GameObject go = new GameObject("Resturant");
-		go.SetActive(false);
-		ResturantObj r = go.AddComponent<ResturantObj>();
-		r.Door = SceneHost.Obj("Door", null, 6f);
-		SceneHost.Button(r.Door, "Door_Click", go);
-		r.Dish = Group("Dish", null, 0f, -3f, 4);
-		r.Dish.transform.localScale = Vector3.zero;
-		r.Paths = new GameObject[3];
-		for (int i = 0; i < 4; i++)
-		{
-			r.Dish.transform.GetChild(i).gameObject.SetActive(false);
-			if (i < 3)
-			{
-				(r.Paths[i] = SceneHost.Obj("Path" + i, null, i - 1f, 1f)).SetActive(false);
-			}
-		}
-		go.SetActive(true);
-		return r.Dish;
-	}
-
 	[Fact]
 	public void AWholeMakerPizzaOpensEachNextStepAndEndsInTheRestaurant()
 	{
@@ -343,7 +285,7 @@ public class PizzaTests
 		SelectionObj.Pizza_LockNum = 0;
 		for (int k = 0; k < 6; k++)
 		{
-			GameObject[] buttons = LevelSelect();
+			GameObject[] buttons = SceneHost.LevelSelect(typeof(PizzaSelectionObj));
 			if (k < 5)
 			{
 				Engine.Click(buttons[k + 1]);
@@ -360,7 +302,7 @@ public class PizzaTests
 		Assert.Equal("2.1Resturant", Engine.LevelAsked);
 		// The count of dishes served rises only from 2.
 		Assert.Equal(0, PlayerPrefs.GetInt("AllServed"));
-		GameObject dish = Restaurant();
+		GameObject dish = SceneHost.Restaurant().Dish;
 		Engine.Click(F("Door"));
 		Engine.Run(7f);
 		Assert.True(dish.transform.GetChild(2).gameObject.activeSelf);

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -41,14 +43,26 @@ public static class SceneHost
 		return button;
 	}
 
-	static T Inactive<T>(string name, Action<T> set) where T : Component
+	/// <summary>
+	/// A component on an object built inactive, so that set fills its inspector fields before it wakes.
+	/// </summary>
+	public static Component Inactive(Type type, string name, Action<Component> set)
 	{
 		GameObject go = new GameObject(name);
 		go.SetActive(false);
-		T c = go.AddComponent<T>();
+		Component c = go.AddComponent(type);
 		set(c);
 		go.SetActive(true);
 		return c;
+	}
+
+	public static T Inactive<T>(string name, Action<T> set) where T : Component => (T)Inactive(typeof(T), name, c => set((T)c));
+
+	public static GameObject Hidden(string name, GameObject parent = null)
+	{
+		GameObject go = Obj(name, parent);
+		go.SetActive(false);
+		return go;
 	}
 
 	static AudioClip[] Clips(string name) => new[] { new AudioClip(name) };
@@ -76,14 +90,14 @@ public static class SceneHost
 		Inactive<LevelComp>("TaskComplete", l =>
 		{
 			l.transform.localPosition = new Vector3(0f, 7f, 0f);
-			l.StarsFill = new[] { Child(l, "Star1"), Child(l, "Star2"), Child(l, "Star3") };
-			l.RetryBtn = Retry = Child(l, "Retry");
-			l.NextBtn = Next = Child(l, "Next");
+			l.StarsFill = new[] { Hidden("Star1", l.gameObject), Hidden("Star2", l.gameObject), Hidden("Star3", l.gameObject) };
+			l.RetryBtn = Retry = Hidden("Retry", l.gameObject);
+			l.NextBtn = Next = Hidden("Next", l.gameObject);
 			l.BackBtn = Back = Obj("Back", l.gameObject);
-			l.Happy = Child(l, "Happy");
-			l.Normal = Child(l, "Normal");
+			l.Happy = Hidden("Happy", l.gameObject);
+			l.Normal = Hidden("Normal", l.gameObject);
 			l.Normal.SetActive(true);
-			l.Sad = Child(l, "Sad");
+			l.Sad = Hidden("Sad", l.gameObject);
 			l.FillBar = GameObject.Find("Fill").GetComponent<SpriteRenderer>();
 		});
 		GameObject particles = new GameObject("FinalParticles");
@@ -130,11 +144,69 @@ public static class SceneHost
 		return menu;
 	}
 
-	static GameObject Child(Component parent, string name)
+	/// <summary>
+	/// A level select: one button under Level_Buttons for each of its *Click handlers, in their order, its
+	/// tk2dButton and jelly_effect2 off until the select turns them on; the group starts at scale 0.
+	/// </summary>
+	public static GameObject[] LevelSelect(Type type, Action<Component> set = null)
 	{
-		GameObject go = Obj(name, parent.gameObject);
-		go.SetActive(false);
-		return go;
+		Common();
+		GameObject group = Obj("Level_Buttons");
+		GameObject[] buttons = null;
+		Inactive(type, "LevelSelect", c =>
+		{
+			buttons = type.GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Select(m => m.Name).Where(m => m.EndsWith("Click")).Select(m =>
+			{
+				GameObject b = Obj(m, group);
+				Button(b, m, c.gameObject).enabled = false;
+				b.AddComponent<jelly_effect2>().enabled = false;
+				return b;
+			}).ToArray();
+			type.GetField("LevelButtons").SetValue(c, buttons);
+			set?.Invoke(c);
+		});
+		group.transform.localScale = Vector3.zero;
+		return buttons;
+	}
+
+	/// <summary>
+	/// Scene 2.1: four hidden customers under Characters, the walk's p1 and p2, the door, the dish with its
+	/// four hidden foods at scale 0, three hidden table paths, the hand hints, the sounds and Next.
+	/// </summary>
+	public static ResturantObj Restaurant()
+	{
+		Common();
+		GameObject people = Obj("Characters", null, -8f, 0f);
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject customer = Obj("Customer" + i, people);
+			customer.AddComponent<Animator>();
+			Hidden("Walk", customer);
+			customer.SetActive(false);
+		}
+		Obj("p1", null, -3f);
+		Obj("p2", null, -3f, 1f);
+		Obj("Hand1");
+		Obj("HandAnim").GetComponent<SpriteRenderer>().enabled = false;
+		foreach (string name in new[] { "DoorKnock", "FootSteps", "Recepi" })
+		{
+			new GameObject(name).AddComponent<AudioSource>();
+		}
+		ResturantObj r = Inactive<ResturantObj>("Resturant", o =>
+		{
+			o.DoorOpen = new Sprite("DoorOpen");
+			o.Door = Obj("Door");
+			o.Dish = Obj("Dish", null, 0f, -3f);
+			for (int i = 0; i < 4; i++)
+			{
+				Hidden("Food" + i, o.Dish);
+			}
+			o.Dish.transform.localScale = Vector3.zero;
+			o.Paths = new[] { Hidden("Path0"), Hidden("Path1"), Hidden("Path2") };
+		});
+		Button(r.Door, "Door_Click", r.gameObject);
+		Button(Obj("Next"), "NextClick", r.gameObject);
+		return r;
 	}
 
 	/// <summary>

@@ -405,17 +405,7 @@ public class SteakTests
 		};
 		for (int k = 0; k < 6; k++)
 		{
-			GameObject[] b = new GameObject[6];
-			SteakSelectionObj select = SceneHost.Step<SteakSelectionObj>(s =>
-			{
-				string[] clicks = { "CuttingOnionClick", "FryOnionClick", "MinceMeatClick", "KneadMeatClick", "ShapeMeatClick", "SteakMAkeClick" };
-				s.LevelButtons = b;
-				for (int i = 0; i < 6; i++)
-				{
-					b[i] = Tap(O("Level" + i, O("Level_Buttons")), clicks[i], s, false);
-					b[i].AddComponent<jelly_effect2>().enabled = false;
-				}
-			});
+			GameObject[] b = SceneHost.LevelSelect(typeof(SteakSelectionObj));
 			Engine.Run(0.5f);
 			if (k < 5)
 			{
@@ -432,27 +422,7 @@ public class SteakTests
 		}
 		Assert.Equal("2.1Resturant", Engine.LevelAsked);
 
-		ResturantObj r = SceneHost.Step<ResturantObj>(s =>
-		{
-			s.Door = O("Door");
-			s.Dish = O("Dish");
-			Kids("Food", 4, s.Dish);
-			s.Paths = Kids("Path", 3);
-			GameObject people = O("Characters");
-			foreach (GameObject one in Kids("Customer", 4, people))
-			{
-				one.AddComponent<Animator>();
-				Off(O("Order", one));
-			}
-		});
-		Tap(r.Door, "Door_Click", r);
-		Sound("DoorKnock").Play();
-		Sound("FootSteps");
-		Sound("Recepi");
-		O("Hand1");
-		O("p1", null, 2f);
-		O("p2", null, 3f);
-		O("HandAnim").GetComponent<SpriteRenderer>().enabled = false;
+		ResturantObj r = SceneHost.Restaurant();
 		Engine.Run(0.5f);
 		Engine.Click(r.Door);
 		Engine.Run(6.5f);
