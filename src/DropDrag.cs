@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -43,6 +44,16 @@ public abstract class DropDrag : MonoBehaviour
 	{
 		Vector3 vector = target.transform.position;
 		return Mathf.Abs(base.transform.position.x - vector.x) < 1f && Mathf.Abs(base.transform.position.y - vector.y) < 1f;
+	}
+
+	// Runs the step's check once the bar has grown to its last share, whatever the number of pieces.
+	protected static IEnumerator WhenFilled(System.Func<bool> growing, IEnumerator check)
+	{
+		while (growing())
+		{
+			yield return null;
+		}
+		yield return check;
 	}
 
 	protected abstract GameObject Target();

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A cheese piece dropped on the moving pan stays on it and grows the bar; the last one ends the step.
+/// A cheese piece dropped on the moving pan stays on it and grows the bar; the last one ends the step
+/// once the bar has grown.
 /// </summary>
 public class PizzaCheeseDrag : DropDrag
 {
@@ -20,7 +21,7 @@ public class PizzaCheeseDrag : DropDrag
 		if (father.childCount == 0)
 		{
 			PizzaCheeseObj obj = Object.FindObjectOfType<PizzaCheeseObj>();
-			obj.StartCoroutine(obj.CompCheck());
+			obj.StartCoroutine(WhenFilled(() => PizzaCheeseObj.BarBool, obj.CompCheck()));
 		}
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A plate dropped on the pan tips its toppings in; a pepperoni slice dropped on the moving pan stays on
-/// it and grows the bar, and the last one ends the step.
+/// it and grows the bar, and the last one ends the step once the bar has grown.
 /// </summary>
 public class PizzaToppingsDrag : DropDrag
 {
@@ -23,7 +23,7 @@ public class PizzaToppingsDrag : DropDrag
 			base.transform.parent = target.transform;
 			if (father.childCount == 0)
 			{
-				obj.StartCoroutine(obj.CompCheck());
+				obj.StartCoroutine(WhenFilled(() => PizzaToppingsObj.BarBool, obj.CompCheck()));
 			}
 		}
 		else

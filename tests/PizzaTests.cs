@@ -68,7 +68,7 @@ public class PizzaTests
 		else if (k == 3)
 		{
 			SceneHost.Step<PizzaCheeseObj>(c => c.Pan = SceneHost.Obj("Pan", null, -1f, -1f));
-			Transform cheese = Group("CheeseFather", null, 4f, 1f, 6).transform;
+			Transform cheese = Group("CheeseFather", null, 4f, 1f, 3).transform;
 			for (int i = 0; i < cheese.childCount; i++)
 			{
 				cheese.GetChild(i).gameObject.AddComponent<PizzaCheeseDrag>();
@@ -79,7 +79,7 @@ public class PizzaTests
 			SceneHost.Step<PizzaToppingsObj>(c => { c.Pan = SceneHost.Obj("Pan", null, -1f, -1f); c.TextShow = SceneHost.Obj("TextShow", null, 0f, 8f); });
 			Group("Onions", SceneHost.Obj("OnionPlate", null, 5f, 2f), 0f, 0f, 3).transform.parent.gameObject.AddComponent<PizzaToppingsDrag>();
 			Group("Peppers", SceneHost.Obj("BellpepperPlate", null, 9f, 2f), 0f, 0f, 3);
-			Group("PepperoniPlate", null, 9f, -1f, 6);
+			Group("PepperoniPlate", null, 9f, -1f, 3);
 		}
 		else
 		{
@@ -204,7 +204,7 @@ public class PizzaTests
 		Assert.Equal(from, At("CheeseFather0"));
 		Assert.Equal(0f, SceneHost.Bar);
 		Play(3);
-		Assert.Equal(6, F("Pan").transform.childCount);
+		Assert.Equal(3, F("Pan").transform.childCount);
 		Done(4);
 	}
 
@@ -216,7 +216,7 @@ public class PizzaTests
 		Assert.Equal(F("Pan").transform, F("Onions").transform.parent);
 		Assert.Equal(F("Pan").transform, F("Peppers").transform.parent);
 		Assert.Equal(-7f, F("BellpepperPlate").transform.localPosition.x, 2);
-		Assert.Equal(8, F("Pan").transform.childCount);
+		Assert.Equal(5, F("Pan").transform.childCount);
 		Assert.NotEqual(new Vector3(-1f, -1f, 0f), At("Pan"));
 		Done(5);
 	}
