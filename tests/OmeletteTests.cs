@@ -316,10 +316,10 @@ public class OmeletteTests
 		}
 	}
 
-	// Scene 3.0: only the steps up to the lock number can be chosen.
-	static void Select(int step)
+	// A dish's level select: the step after the lock number asks for nothing, the chosen one for its scene.
+	internal static void Select(Type type, string[] scenes, int step)
 	{
-		GameObject[] levels = SceneHost.LevelSelect(typeof(OmeleteSelectionObj));
+		GameObject[] levels = SceneHost.LevelSelect(type);
 		Engine.Run(0.5f);
 		if (step < 5)
 		{
@@ -327,7 +327,7 @@ public class OmeletteTests
 			Assert.Null(Engine.LevelAsked);
 		}
 		Engine.Click(levels[step]);
-		Assert.Equal(Scenes[step], Engine.LevelAsked);
+		Assert.Equal(scenes[step], Engine.LevelAsked);
 	}
 
 	[Fact]
@@ -338,7 +338,7 @@ public class OmeletteTests
 		Action[] plays = { () => Grate(), () => BreakEggs(Eggs(), 3), () => { Bottles(); Open(3); }, () => Mix(), Spread, Cook };
 		for (int i = 0; i < 6; i++)
 		{
-			Select(i);
+			Select(typeof(OmeleteSelectionObj), Scenes, i);
 			plays[i]();
 			Engine.Run(50f);
 			Assert.Equal(3, SceneHost.Stars);

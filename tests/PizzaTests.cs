@@ -285,14 +285,7 @@ public class PizzaTests
 		SelectionObj.Pizza_LockNum = 0;
 		for (int k = 0; k < 6; k++)
 		{
-			GameObject[] buttons = SceneHost.LevelSelect(typeof(PizzaSelectionObj));
-			if (k < 5)
-			{
-				Engine.Click(buttons[k + 1]);
-				Assert.Null(Engine.LevelAsked);
-			}
-			Engine.Click(buttons[k]);
-			Assert.Equal(Scenes[k], Engine.LevelAsked);
+			OmeletteTests.Select(typeof(PizzaSelectionObj), Scenes, k);
 			Host(k);
 			Play(k);
 			Assert.Equal(Math.Min(k + 1, 5), SelectionObj.Pizza_LockNum);

@@ -405,15 +405,7 @@ public class SteakTests
 		};
 		for (int k = 0; k < 6; k++)
 		{
-			GameObject[] b = SceneHost.LevelSelect(typeof(SteakSelectionObj));
-			Engine.Run(0.5f);
-			if (k < 5)
-			{
-				Engine.Click(b[k + 1]);
-				Assert.Null(Engine.LevelAsked);
-			}
-			Engine.Click(b[k]);
-			Assert.Equal(Scenes[k], Engine.LevelAsked);
+			OmeletteTests.Select(typeof(SteakSelectionObj), Scenes, k);
 			plays[k]();
 			if (k < 5)
 			{
