@@ -36,6 +36,7 @@ public class KneadCabbageMeatObj : MonoBehaviour {
 
 		val = 2.16f;
 		Comp_Bool = true;
+		BarBool = false;
 		if(SelectionObj.CabbageMaker){
 			// The needle sweeps to -270 over Timer seconds, then back to 0 over a quarter of that
 			// (20 s then 5 s with the default), and only then calls CompCheck; this runs only when

@@ -33,6 +33,7 @@ public class KneadMeatObj : MonoBehaviour
         // Static, so it must be re-armed on every scene load or CompCheck would do nothing after
         // the first play.
         Comp_Bool = true;
+        BarBool = false;
         if (SelectionObj.SteakMaker==true)
         {
             // The needle runs 20 s to -270 degrees, then a further 5 s (Timer/4) back to 0 with

@@ -26,6 +26,7 @@ public class MeatMinceObj : MonoBehaviour
         Camera.main.aspect = 1.5f;
         val = 2.16f;
         Comp_Bool = true;
+        BarBool = false;
         if (SelectionObj.SteakMaker == true)
         {
             Needle.transform.DOLocalRotate(new Vector3(0, 0, -270), Timer, RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(() => {

@@ -55,7 +55,7 @@ public class OnionCutObj : MonoBehaviour
             {
                 GameObject.Find("TikTik").GetComponent<AudioSource>().Play();
 
-                Needle.transform.DOLocalRotate(new Vector3(0, 0, 0), Timer / 4, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).OnComplete(() =>
+                Needle.transform.DOLocalRotate(new Vector3(0, 0, -90), Timer / 4, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).OnComplete(() =>
                 {
                     // Running out of time ends the step the same way finishing does, so the unlock
                     // check below still depends on how far the bar got.

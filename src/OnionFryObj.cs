@@ -39,13 +39,14 @@ public class OnionFryObj : MonoBehaviour
         // Comp_Bool lets CompCheck run only once, since the bar, the pointer and the timer can all
         // call it.
         Comp_Bool = true;
+        BarBool = false;
 
         if (SelectionObj.SteakMaker)
         {
             Needle.transform.DOLocalRotate(new Vector3(0, 0, -270), Timer, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).OnComplete(() =>
             {
                 GameObject.Find("TikTik").GetComponent<AudioSource>().Play();
-                Needle.transform.DOLocalRotate(new Vector3(0, 0, 0), Timer / 4, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).OnComplete(() =>
+                Needle.transform.DOLocalRotate(new Vector3(0, 0, -90), Timer / 4, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).OnComplete(() =>
                 {
                     CompCheck ();
                     GameObject.Find("TikTik").GetComponent<AudioSource>().Stop();

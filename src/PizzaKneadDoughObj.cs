@@ -23,6 +23,7 @@ public class PizzaKneadDoughObj : MonoBehaviour {
 		// of active filling.
 		val=2.16f;
 		Comp_Bool=true;
+		BarBool=false;
 		if(SelectionObj.PizzaMaker){
 			Needle.transform.DOLocalRotate(new Vector3(0,0,-270),Timer,RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(delegate {
 				GameObject.Find("TikTik").GetComponent<AudioSource>().Play();

@@ -35,7 +35,7 @@ public class PizzaMakingObj : MonoBehaviour
 			// seconds (Timer / 4) before time runs out.
 			Needle.transform.DOLocalRotate (new Vector3(0,0, -270), Timer, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).OnComplete(() => {
             GameObject.Find("TikTik").GetComponent<AudioSource>().Play();
-            Needle.transform.DOLocalRotate(new Vector3(0, 0, 0), Timer / 4, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).OnComplete(() =>
+            Needle.transform.DOLocalRotate(new Vector3(0, 0, -90), Timer / 4, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).OnComplete(() =>
             {
                 StartCoroutine(CompCheck());
                 GameObject.Find("TikTik").GetComponent<AudioSource>().Stop();

@@ -20,13 +20,14 @@ public class PizzaRollDoughObj : MonoBehaviour
     Camera.main.aspect=1.5f;
 		val=2.16f;
 		Comp_Bool=true;
+		BarBool=false;
 		if (SelectionObj.PizzaMaker)
 		{
 			// 270 degrees over 20 seconds, then 5 more seconds of ticking before CompCheck ends
 			// the step.
 			Needle.transform.DOLocalRotate (new Vector3(0,0, -270), Timer, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).OnComplete(() => {
             GameObject.Find("TikTik").GetComponent<AudioSource>().Play();
-            Needle.transform.DOLocalRotate(new Vector3(0, 0, 0), Timer / 4, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).OnComplete(() =>
+            Needle.transform.DOLocalRotate(new Vector3(0, 0, -90), Timer / 4, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).OnComplete(() =>
             {
                 GameObject.Find("TikTik").GetComponent<AudioSource>().Stop();
                 StartCoroutine(CompCheck());

@@ -29,6 +29,7 @@ public class PizzaSauceObj : MonoBehaviour {
 		// Static, so it must be reset here each time the scene loads or CompCheck would do
 		// nothing.
 		Comp_Bool = true;
+		BarBool = false;
 		
 		if (SelectionObj.PizzaMaker) {
 			// Dial sweeps 270 degrees over 20 s, then returns to zero in 5 s (Timer/4) while the

@@ -43,6 +43,7 @@ public class ShapeMeatObj : MonoBehaviour {
 		val = 2.160f;
 
 		Comp_Bool = true;
+		BarBool = false;
 		if (SelectionObj.SteakMaker) {
 			// Needle sweeps to -270 over Timer seconds, ticks, then returns over Timer/4; with
 			// Timer 20 that is 20 s plus 5 s before CompCheck runs.
@@ -142,8 +143,9 @@ public class ShapeMeatObj : MonoBehaviour {
 				MeatBall.transform.DOLocalJump (PosL, 1.5f, 1, 0.4f).SetEase (Ease.Linear).SetDelay (0).OnComplete (() => {
 					MeatBall.transform.parent = HandL.transform;
 					BarBool = false;
-					// Landing restarts the hold countdown, and CrashVal was zeroed at the throw.
-					crashBool = true;
+					// Landing restarts the hold countdown while the level runs, and CrashVal was zeroed
+					// at the throw.
+					crashBool = Comp_Bool;
 				});
 			}
 
@@ -151,9 +153,10 @@ public class ShapeMeatObj : MonoBehaviour {
 		yield return new WaitForSeconds (0.1f);
 		iTween.RotateTo (HandR, iTween.Hash ("z", 0f, "time", 0.1f, "easetype", iTween.EaseType.linear));
 		yield return new WaitForSeconds (0.5f);
-		// Buttons come back after about 0.6 s, after the 0.4 s jump has landed.
-		HandR.GetComponent<tk2dButton> ().enabled = true;
-		HandL.GetComponent<tk2dButton> ().enabled = true;
+		// Buttons come back after about 0.6 s, after the 0.4 s jump has landed, unless the level
+		// has ended.
+		HandR.GetComponent<tk2dButton> ().enabled = Comp_Bool;
+		HandL.GetComponent<tk2dButton> ().enabled = Comp_Bool;
 	}
 
 	public IEnumerator HandLWork(){
@@ -171,7 +174,7 @@ public class ShapeMeatObj : MonoBehaviour {
 				MeatBall.transform.DOLocalJump (PosR, 1.5f, 1, 0.4f).SetEase (Ease.Linear).SetDelay (0).OnComplete (() => {
 					MeatBall.transform.parent = HandR.transform;
 					BarBool = false;
-					crashBool = true;
+					crashBool = Comp_Bool;
 				});
 			}
 
@@ -180,8 +183,8 @@ public class ShapeMeatObj : MonoBehaviour {
 		yield return new WaitForSeconds (0.1f);
 		iTween.RotateTo (HandL, iTween.Hash ("z", 0f, "time", 0.1f, "easetype", iTween.EaseType.linear));
 		yield return new WaitForSeconds (0.5f);
-		HandR.GetComponent<tk2dButton> ().enabled = true;
-		HandL.GetComponent<tk2dButton> ().enabled = true;
+		HandR.GetComponent<tk2dButton> ().enabled = Comp_Bool;
+		HandL.GetComponent<tk2dButton> ().enabled = Comp_Bool;
 
 	}
 

@@ -213,6 +213,13 @@ public class CabbageTests
 		Mode(false);
 		Knead();
 		Engine.Run(0.7f);
+		Engine.Press(GameObject.Find("MeatHand"));
+		Engine.Drag(Vector3.zero);
+		Tap("Pause", 0f);
+		SceneHost.Retry.SetActive(true);
+		Tap("Retry", 0f);
+		Knead();
+		Engine.Run(0.7f);
 		GameObject hand = GameObject.Find("MeatHand");
 		Assert.Equal(-1.38f, hand.transform.localPosition.y, 2);
 		Engine.Press(hand);

@@ -266,6 +266,7 @@ public class PizzaTests
 			Engine.Click(F("Resume"));
 			Engine.Run(60f);
 			Assert.True(SceneHost.Retry.activeSelf);
+			Assert.Equal(0f, Mathf.DeltaAngle(0f, F("Needle").transform.eulerAngles.z), 1);
 			Assert.Equal(k, SelectionObj.Pizza_LockNum);
 			Assert.Null(F("CheeseFather0"));
 			Engine.Click(SceneHost.Retry);
@@ -275,6 +276,31 @@ public class PizzaTests
 			Engine.Click(SceneHost.Back);
 			Assert.Equal("5.0PizzaLevelSelec", Engine.LevelAsked);
 			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	[Fact]
+	public void RestartWhilePausedMidShareStartsTheStepWithAnEmptyBar()
+	{
+		for (int k = 0; k < 3; k++)
+		{
+			Begin(k);
+			Engine.Run(1f);
+			if (k == 2)
+			{
+				Engine.Click(F("SauceSpoon"));
+				Engine.Run(1.2f);
+			}
+			string held = new[] { "Dough", "Hand", "TableKnife" }[k];
+			Engine.Press(F(held));
+			Engine.Drag(At(k < 2 ? held : "Pan") + Vector3.right);
+			Engine.Click(SceneHost.Pause);
+			SceneHost.Retry.SetActive(true);
+			Engine.Click(SceneHost.Retry);
+			Host(k);
+			Engine.Run(10f);
+			Assert.Equal(0f, SceneHost.Bar);
+			Assert.Equal(k, SelectionObj.Pizza_LockNum);
 		}
 	}
 

@@ -266,11 +266,41 @@ public class SteakTests
 		Engine.Click(Find("Resume"));
 		Engine.Run(60f);
 		Assert.True(SceneHost.Retry.activeSelf);
+		// The held patty drops before the needle's end.
+		Assert.True(k == 4 || Mathf.Abs(Mathf.DeltaAngle(0f, Find("Needle").transform.eulerAngles.z)) < 0.1f);
 		Assert.Equal(0, SceneHost.Stars);
 		Assert.Equal(0, SelectionObj.Steak_LockNum);
 		Assert.Empty(Engine.Errors);
 		Engine.Click(SceneHost.Retry);
 		Assert.Equal(Scenes[k], Engine.LevelAsked);
+	}
+
+	[Theory, InlineData(1), InlineData(2), InlineData(3), InlineData(4)]
+	public void RestartWhilePausedMidShareStartsTheStepWithAnEmptyBar(int k)
+	{
+		SelectionObj.SteakMaker = true;
+		SelectionObj.Steak_LockNum = k;
+		Builds[k]();
+		Engine.Run(2f);
+		if (k == 1 || k == 3)
+		{
+			Engine.Click(Find("Plate"));
+			Engine.Run(1.5f);
+		}
+		GameObject held = new[] { null, Find("Pan"), Find("HandleMAchine"), Find("MeatHand"), Find("HandR") }[k];
+		// Held down while pausing: the pan shaken, the handle turned, the hand kneading, or HandR's throw.
+		Engine.Press(held);
+		for (int i = 1; i <= 4 && k < 4; i++)
+		{
+			Engine.Drag(held.transform.position + new Vector3(MathF.Cos(-0.3f * i), MathF.Sin(-0.3f * i)));
+		}
+		Engine.Click(SceneHost.Pause);
+		SceneHost.Retry.SetActive(true);
+		Engine.Click(SceneHost.Retry);
+		Builds[k]();
+		Engine.Run(10f);
+		Assert.Equal(0f, SceneHost.Bar);
+		Assert.Equal(k, SelectionObj.Steak_LockNum);
 	}
 
 	[Fact]
