@@ -215,9 +215,7 @@ public class CabbageTests
 		Engine.Run(0.7f);
 		Engine.Press(GameObject.Find("MeatHand"));
 		Engine.Drag(Vector3.zero);
-		Tap("Pause", 0f);
-		SceneHost.Retry.SetActive(true);
-		Tap("Retry", 0f);
+		SceneHost.RestartFromPause();
 		Knead();
 		Engine.Run(0.7f);
 		GameObject hand = GameObject.Find("MeatHand");

@@ -294,9 +294,7 @@ public class PizzaTests
 			string held = new[] { "Dough", "Hand", "TableKnife" }[k];
 			Engine.Press(F(held));
 			Engine.Drag(At(k < 2 ? held : "Pan") + Vector3.right);
-			Engine.Click(SceneHost.Pause);
-			SceneHost.Retry.SetActive(true);
-			Engine.Click(SceneHost.Retry);
+			SceneHost.RestartFromPause();
 			Host(k);
 			Engine.Run(10f);
 			Assert.Equal(0f, SceneHost.Bar);

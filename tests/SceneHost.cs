@@ -210,6 +210,16 @@ public static class SceneHost
 	}
 
 	/// <summary>
+	/// Pauses the step and restarts it from the Retry button, with the pointer left where it was held.
+	/// </summary>
+	public static void RestartFromPause()
+	{
+		Engine.Click(Pause);
+		Retry.SetActive(true);
+		Engine.Click(Retry);
+	}
+
+	/// <summary>
 	/// A step scene: the shared part, then the step's controller T with its Needle, PausePopup and FillBar
 	/// wired, set run before it wakes, and the Pause, Retry, Next and Back buttons sending to it.
 	/// </summary>

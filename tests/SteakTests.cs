@@ -267,7 +267,10 @@ public class SteakTests
 		Engine.Run(60f);
 		Assert.True(SceneHost.Retry.activeSelf);
 		// The held patty drops before the needle's end.
-		Assert.True(k == 4 || Mathf.Abs(Mathf.DeltaAngle(0f, Find("Needle").transform.eulerAngles.z)) < 0.1f);
+		if (k != 4)
+		{
+			Assert.Equal(0f, Mathf.DeltaAngle(0f, Find("Needle").transform.eulerAngles.z), 1);
+		}
 		Assert.Equal(0, SceneHost.Stars);
 		Assert.Equal(0, SelectionObj.Steak_LockNum);
 		Assert.Empty(Engine.Errors);
@@ -294,9 +297,7 @@ public class SteakTests
 		{
 			Engine.Drag(held.transform.position + new Vector3(MathF.Cos(-0.3f * i), MathF.Sin(-0.3f * i)));
 		}
-		Engine.Click(SceneHost.Pause);
-		SceneHost.Retry.SetActive(true);
-		Engine.Click(SceneHost.Retry);
+		SceneHost.RestartFromPause();
 		Builds[k]();
 		Engine.Run(10f);
 		Assert.Equal(0f, SceneHost.Bar);
