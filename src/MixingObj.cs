@@ -22,17 +22,17 @@ public class MixingObj : MonoBehaviour
 		{
 			// The needle sweeps to -270 over Timer (40 s), then ticks back to 0 over Timer / 4 (10
 			// s), so the cheese task ends 50 seconds after Start.
-			ShortcutExtensions.DOLocalRotate(Needle.transform, new Vector3(0f, 0f, -270f), Timer, RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(delegate
+			Needle.transform.DOLocalRotate(new Vector3(0f, 0f, -270f), Timer, RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(delegate
 			{
 				GameObject.Find("TikTik").GetComponent<AudioSource>().Play();
-				ShortcutExtensions.DOLocalRotate(Needle.transform, new Vector3(0f, 0f, 0f), Timer / 4f, RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(delegate
+				Needle.transform.DOLocalRotate(new Vector3(0f, 0f, 0f), Timer / 4f, RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(delegate
 				{
 					GameObject.Find("TaskComplete").GetComponent<LevelComp>().StartCoroutine(GameObject.Find("TaskComplete").GetComponent<LevelComp>().TaskComp());
 					GameObject.Find("TikTik").GetComponent<AudioSource>().Stop();
-					ShortcutExtensions.DOPause(GameObject.Find("Needle").transform);
+					GameObject.Find("Needle").transform.DOPause();
 					// GameObject.Find returns null for inactive objects, so this guard only hides
 					// the popup when it is open.
-					if ((bool)GameObject.Find("PausePopUp"))
+					if (GameObject.Find("PausePopUp"))
 					{
 						GameObject.Find("PausePopUp").SetActive(false);
 					}
