@@ -11,22 +11,10 @@ public class EggBreakObj : MonoBehaviour
 		this.BarBool = false;
 		if (SelectionObj.CheeseMaker)
 		{
-			Transform transform = Needle.transform;
-			Vector3 end_value = new Vector3(0f, 0f, -270f);
-			float duration = Timer;
-			RotateMode rotateMode = RotateMode.FastBeyond360;
-			Tweener tweener = transform.DOLocalRotate(end_value, duration, rotateMode);
-			Ease ease = Ease.Linear;
-			TweenCallback action = delegate
+			Needle.transform.DOLocalRotate(new Vector3(0f, 0f, -270f), Timer, RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(delegate
 			{
 				GameObject.Find("TikTik").GetComponent<AudioSource>().Play();
-				Transform transform2 = Needle.transform;
-				Vector3 end_value2 = new Vector3(0f, 0f, 0f);
-				float duration2 = Timer / 4f;
-				RotateMode rotateMode2 = RotateMode.FastBeyond360;
-				Tweener tweener2 = transform2.DOLocalRotate(end_value2, duration2, rotateMode2);
-				Ease ease2 = Ease.Linear;
-				TweenCallback action2 = delegate
+				Needle.transform.DOLocalRotate(new Vector3(0f, 0f, 0f), Timer / 4f, RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(delegate
 				{
 					GameObject.Find("TaskComplete").GetComponent<LevelComp>().StartCoroutine(GameObject.Find("TaskComplete").GetComponent<LevelComp>().TaskComp());
 					GameObject.Find("TikTik").GetComponent<AudioSource>().Stop();
@@ -39,10 +27,8 @@ public class EggBreakObj : MonoBehaviour
 					{
 						SelectionObj.Cheese_LockNum = 2;
 					}
-				};
-				tweener2.SetEase(ease2).OnComplete(action2);
-			};
-			tweener.SetEase(ease).OnComplete(action);
+				});
+			});
 		}
 	}
 
