@@ -57,30 +57,8 @@ public class EggBreakObj : MonoBehaviour
 		GameObject.Find("EggBowl").GetComponent<SpriteRenderer>().enabled = true;
 		// Hides the egg's first grandchild once it has cracked.
 		obj.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.SetActive(false);
-		iTween.RotateTo(obj, iTween.Hash(new object[]
-		{
-			"z",
-			1024f,
-			"speed",
-			250f,
-			"easetype",
-			iTween.EaseType.linear,
-			"loopType",
-			iTween.LoopType.loop
-		}));
-		iTween.MoveTo(obj, iTween.Hash(new object[]
-		{
-			"x",
-			7.22f,
-			"y",
-			1.07f,
-			"time",
-			0.6f,
-			"islocal",
-			true,
-			"easetype",
-			iTween.EaseType.linear
-		}));
+		iTween.RotateTo(obj, iTween.Hash("z", 1024f, "speed", 250f, "easetype", iTween.EaseType.linear, "loopType", iTween.LoopType.loop));
+		iTween.MoveTo(obj, iTween.Hash("x", 7.22f, "y", 1.07f, "time", 0.6f, "islocal", true, "easetype", iTween.EaseType.linear));
 		if (obj.name == "Egg1")
 		{
 			// The targets 1, 1.6 and 2.16 are cumulative, so each egg adds to the width reached by
