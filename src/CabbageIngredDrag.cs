@@ -12,16 +12,16 @@ public class CabbageIngredDrag : DropDrag
 
 	protected override void Dropped(GameObject target)
 	{
-		Object.Destroy(base.GetComponent<selectEffect>());
-		iTween.Stop(base.gameObject);
-		CabbageIngredObj ingred = Object.FindObjectOfType<CabbageIngredObj>();
-		if (base.name == "CrumsBowl" || base.name == "Salt" || base.name == "Nutmeg" || base.name == "BlackPepper")
+		Destroy(GetComponent<selectEffect>());
+		iTween.Stop(gameObject);
+		CabbageIngredObj ingred = FindObjectOfType<CabbageIngredObj>();
+		if (name == "CrumsBowl" || name == "Salt" || name == "Nutmeg" || name == "BlackPepper")
 		{
-			ingred.StartCoroutine(ingred.CrumsWorking(base.gameObject));
+			ingred.StartCoroutine(ingred.CrumsWorking(gameObject));
 		}
 		else
 		{
-			ingred.StartCoroutine(ingred.OnionsWorking(base.gameObject));
+			ingred.StartCoroutine(ingred.OnionsWorking(gameObject));
 		}
 	}
 }

@@ -7,12 +7,12 @@ public class CabbageSoakDrag : DropDrag
 {
 	protected override GameObject Target()
 	{
-		return Object.FindObjectOfType<CabbageSoakObj>().Pan;
+		return FindObjectOfType<CabbageSoakObj>().Pan;
 	}
 
 	protected override void Dropped(GameObject target)
 	{
-		CabbageSoakObj soak = Object.FindObjectOfType<CabbageSoakObj>();
-		soak.StartCoroutine(soak.PlateWorking(base.transform.GetChild(0).gameObject, base.gameObject));
+		CabbageSoakObj soak = FindObjectOfType<CabbageSoakObj>();
+		soak.StartCoroutine(soak.PlateWorking(transform.GetChild(0).gameObject, gameObject));
 	}
 }

@@ -5,26 +5,26 @@ public class CheeseCutDrag : MonoBehaviour
 {
 	private void OnMouseDown()
 	{
-		this.startPos = base.transform.localPosition;
-		this.offset = base.transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		startPos = transform.localPosition;
+		offset = transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
 	}
 
 	private void OnMouseDrag()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + this.offset;
-		vector.z = base.transform.position.z;
+		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
+		vector.z = transform.position.z;
 		// Only a moving tool works: the bar grows toward 2.16 while the pointer moves.
-		if (vector != base.transform.position)
+		if (vector != transform.position)
 		{
 			SpriteRenderer component = GameObject.Find("Fill").GetComponent<SpriteRenderer>();
 			component.size = new Vector2(Mathf.Min(component.size.x + 0.5f * Time.deltaTime, 2.16f), component.size.y);
 		}
-		base.transform.position = vector;
+		transform.position = vector;
 	}
 
 	private void OnMouseUp()
 	{
-		base.transform.localPosition = this.startPos;
+		transform.localPosition = startPos;
 	}
 
 	private Vector3 startPos;

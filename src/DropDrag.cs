@@ -10,40 +10,40 @@ public abstract class DropDrag : MonoBehaviour
 {
 	protected virtual void OnMouseDown()
 	{
-		this.startPos = base.transform.localPosition;
-		this.offset = base.transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		startPos = transform.localPosition;
+		offset = transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
 	}
 
 	protected virtual void OnMouseDrag()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + this.offset;
-		base.transform.position = new Vector3(vector.x, vector.y, base.transform.position.z);
+		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
+		transform.position = new Vector3(vector.x, vector.y, transform.position.z);
 	}
 
 	protected virtual void OnMouseUp()
 	{
-		GameObject target = this.Target();
-		if (this.Takes(target))
+		GameObject target = Target();
+		if (Takes(target))
 		{
-			this.Dropped(target);
-			Object.Destroy(this);
+			Dropped(target);
+			Destroy(this);
 		}
 		else
 		{
-			base.transform.localPosition = this.startPos;
+			transform.localPosition = startPos;
 		}
 	}
 
 	protected virtual bool Takes(GameObject target)
 	{
-		return this.Over(target);
+		return Over(target);
 	}
 
 	// Within a unit of the target's position, across and up.
 	protected bool Over(GameObject target)
 	{
 		Vector3 vector = target.transform.position;
-		return Mathf.Abs(base.transform.position.x - vector.x) < 1f && Mathf.Abs(base.transform.position.y - vector.y) < 1f;
+		return Mathf.Abs(transform.position.x - vector.x) < 1f && Mathf.Abs(transform.position.y - vector.y) < 1f;
 	}
 
 	// Runs the step's check once the bar has grown to its last share, whatever the number of pieces.

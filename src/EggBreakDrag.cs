@@ -13,7 +13,7 @@ public class EggBreakDrag : DropDrag
 	protected override void Dropped(GameObject target)
 	{
 		SoundManager.instance.PlaySound(SoundManager.instance.eggSound);
-		EggBreakObj eggBreakObj = Object.FindObjectOfType<EggBreakObj>();
-		eggBreakObj.StartCoroutine(eggBreakObj.EggWork(base.gameObject));
+		EggBreakObj eggBreakObj = FindObjectOfType<EggBreakObj>();
+		eggBreakObj.StartCoroutine(eggBreakObj.EggWork(gameObject));
 	}
 }

@@ -8,7 +8,7 @@ public class EggBreakObj : MonoBehaviour
 	{
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		Camera.main.aspect = 1.5f;
-		this.BarBool = false;
+		BarBool = false;
 		if (SelectionObj.CheeseMaker)
 		{
 			Needle.transform.DOLocalRotate(new Vector3(0f, 0f, -270f), Timer, RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(delegate
@@ -23,7 +23,7 @@ public class EggBreakObj : MonoBehaviour
 					{
 						GameObject.Find("PausePopUp").SetActive(false);
 					}
-					if (this.FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 2)
+					if (FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 2)
 					{
 						SelectionObj.Cheese_LockNum = 2;
 					}
@@ -35,17 +35,17 @@ public class EggBreakObj : MonoBehaviour
 	private void Update()
 	{
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
-		if (this.BarBool)
+		if (BarBool)
 		{
 			// The bar grows 1 unit per second until it reaches val, so each egg fills it
 			// gradually.
-			if (this.FillBar.size.x < this.val)
+			if (FillBar.size.x < val)
 			{
-				this.FillBar.size = new Vector2(this.FillBar.size.x + 1f * Time.deltaTime, this.FillBar.size.y);
+				FillBar.size = new Vector2(FillBar.size.x + 1f * Time.deltaTime, FillBar.size.y);
 			}
 			else
 			{
-				this.BarBool = false;
+				BarBool = false;
 			}
 		}
 	}
@@ -63,22 +63,22 @@ public class EggBreakObj : MonoBehaviour
 		{
 			// The targets 1, 1.6 and 2.16 are cumulative, so each egg adds to the width reached by
 			// the one before.
-			this.val = 1f;
-			this.BarBool = true;
+			val = 1f;
+			BarBool = true;
 			// Egg2 becomes draggable only after Egg1 is used, which forces the order Egg1, Egg2,
 			// Egg3.
 			GameObject.Find("Egg2").AddComponent<EggBreakDrag>();
 		}
 		if (obj.name == "Egg2")
 		{
-			this.val = 1.6f;
-			this.BarBool = true;
+			val = 1.6f;
+			BarBool = true;
 			GameObject.Find("Egg3").AddComponent<EggBreakDrag>();
 		}
 		if (obj.name == "Egg3")
 		{
-			this.val = 2.16f;
-			this.BarBool = true;
+			val = 2.16f;
+			BarBool = true;
 			// A short delay before finishing; the bar may still be growing when the width check
 			// below runs.
 			yield return new WaitForSeconds(0.2f);
@@ -88,7 +88,7 @@ public class EggBreakObj : MonoBehaviour
 			{
 				GameObject.Find("PausePopUp").SetActive(false);
 			}
-			if (this.FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 2)
+			if (FillBar.size.x > 1.5f && SelectionObj.Cheese_LockNum < 2)
 			{
 				SelectionObj.Cheese_LockNum = 2;
 			}
@@ -98,7 +98,7 @@ public class EggBreakObj : MonoBehaviour
 
 	private void PauseClick()
 	{
-		this.PausePopup.SetActive(true);
+		PausePopup.SetActive(true);
 		Time.timeScale = 0f;
 	}
 

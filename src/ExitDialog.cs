@@ -6,7 +6,7 @@ public class ExitDialog : MonoBehaviour
 	{
 		if (Input.GetKey(KeyCode.Escape) && GameObject.Find("PrivacyBtn").GetComponent<tk2dButton>().enabled)
 		{
-			iTween.MoveTo(base.gameObject, iTween.Hash("position", new Vector3(0f, 0f, 0f), "easeType", iTween.EaseType.easeOutQuad, "time", 0.3f, "oncomplete", string.Empty, "oncompletetarget", base.gameObject));
+			iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(0f, 0f, 0f), "easeType", iTween.EaseType.easeOutQuad, "time", 0.3f, "oncomplete", string.Empty, "oncompletetarget", gameObject));
 			GameManager.Instance.b_ExitDialogEnable = true;
 			// The menu buttons are disabled so they cannot be pressed behind the dialog.
 			GameObject.Find("Play").GetComponent<tk2dButton>().enabled = false;
@@ -23,7 +23,7 @@ public class ExitDialog : MonoBehaviour
 	private void BtnNo()
 	{
 		GameManager.Instance.b_ExitDialogEnable = false;
-		iTween.MoveTo(base.gameObject, iTween.Hash("position", new Vector3(10f, 0f, 0f), "easeType", iTween.EaseType.easeOutQuad, "time", 0.3f, "oncomplete", string.Empty, "oncompletetarget", base.gameObject));
+		iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(10f, 0f, 0f), "easeType", iTween.EaseType.easeOutQuad, "time", 0.3f, "oncomplete", string.Empty, "oncompletetarget", gameObject));
 		GameObject.Find("Play").GetComponent<tk2dButton>().enabled = true;
 		GameObject.Find("RateUs").GetComponent<tk2dButton>().enabled = true;
 		GameObject.Find("PrivacyBtn").GetComponent<tk2dButton>().enabled = true;

@@ -4,7 +4,7 @@ public class HandMove : MonoBehaviour
 {
 	private void Start()
 	{
-		iTween.MoveTo(base.gameObject, iTween.Hash("y", base.gameObject.transform.localPosition.y - 0.1f, "speed", 0.15f, "islocal", true, "easetype", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+		iTween.MoveTo(gameObject, iTween.Hash("y", gameObject.transform.localPosition.y - 0.1f, "speed", 0.15f, "islocal", true, "easetype", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
 	}
 
 	private void Update()

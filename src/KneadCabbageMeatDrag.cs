@@ -5,15 +5,15 @@ public class KneadCabbageMeatDrag : MonoBehaviour
 {
 	private void OnMouseDown()
 	{
-		this.offset = base.transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		offset = transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
 	}
 
 	private void OnMouseDrag()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + this.offset;
-		base.transform.position = new Vector3(vector.x, vector.y, base.transform.position.z);
+		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
+		transform.position = new Vector3(vector.x, vector.y, transform.position.z);
 		KneadCabbageMeatObj.BarBool = true;
-		base.GetComponent<SpriteRenderer>().sprite = UnityEngine.Object.FindObjectOfType<KneadCabbageMeatObj>().CloseHand;
+		GetComponent<SpriteRenderer>().sprite = FindObjectOfType<KneadCabbageMeatObj>().CloseHand;
 		if (!GameObject.Find("SpoonMix").GetComponent<AudioSource>().isPlaying)
 		{
 			GameObject.Find("SpoonMix").GetComponent<AudioSource>().Play();
@@ -23,7 +23,7 @@ public class KneadCabbageMeatDrag : MonoBehaviour
 	private void OnMouseUp()
 	{
 		KneadCabbageMeatObj.BarBool = false;
-		base.GetComponent<SpriteRenderer>().sprite = UnityEngine.Object.FindObjectOfType<KneadCabbageMeatObj>().OpenHand;
+		GetComponent<SpriteRenderer>().sprite = FindObjectOfType<KneadCabbageMeatObj>().OpenHand;
 		GameObject.Find("SpoonMix").GetComponent<AudioSource>().Stop();
 	}
 

@@ -7,7 +7,7 @@ public class MatchShapeDrag : DropDrag
 {
 	protected override GameObject Target()
 	{
-		return GameObject.Find(base.name + "Shadow");
+		return GameObject.Find(name + "Shadow");
 	}
 
 	protected override void Dropped(GameObject target)
@@ -15,9 +15,9 @@ public class MatchShapeDrag : DropDrag
 		// Each placed shape adds an equal share of the 2.16 full bar: what is left over the shapes left.
 		MatchingObj.val += (2.16f - MatchingObj.val) / GameObject.Find("Creation").transform.childCount;
 		MatchingObj.BarBool = true;
-		base.transform.position = new Vector3(target.transform.position.x, target.transform.position.y, base.transform.position.z);
-		base.transform.parent = target.transform;
-		MatchingObj match = Object.FindObjectOfType<MatchingObj>();
+		transform.position = new Vector3(target.transform.position.x, target.transform.position.y, transform.position.z);
+		transform.parent = target.transform;
+		MatchingObj match = FindObjectOfType<MatchingObj>();
 		match.StartCoroutine(match.Match());
 	}
 }

@@ -8,7 +8,7 @@ public class MixingDrag : DropDrag
 	protected override void OnMouseDown()
 	{
 		base.OnMouseDown();
-		if (base.name == "Sticks")
+		if (name == "Sticks")
 		{
 			SoundManager.instance.PlayLoop(SoundManager.instance.Mixer);
 		}
@@ -16,10 +16,10 @@ public class MixingDrag : DropDrag
 
 	protected override void OnMouseDrag()
 	{
-		Vector3 vector = base.transform.position;
+		Vector3 vector = transform.position;
 		base.OnMouseDrag();
 		// The sticks stir only while they move in the bowl: the bar grows toward 2.16.
-		if (base.name == "Sticks" && vector != base.transform.position && base.Over(this.Target()))
+		if (name == "Sticks" && vector != transform.position && Over(Target()))
 		{
 			SpriteRenderer component = GameObject.Find("Fill").GetComponent<SpriteRenderer>();
 			component.size = new Vector2(Mathf.Min(component.size.x + 0.5f * Time.deltaTime, 2.16f), component.size.y);
@@ -28,7 +28,7 @@ public class MixingDrag : DropDrag
 
 	protected override void OnMouseUp()
 	{
-		if (base.name == "Sticks")
+		if (name == "Sticks")
 		{
 			SoundManager.instance.StopLoop(SoundManager.instance.Mixer);
 		}
@@ -42,14 +42,14 @@ public class MixingDrag : DropDrag
 
 	protected override bool Takes(GameObject target)
 	{
-		return base.name != "Sticks" && base.Over(target);
+		return name != "Sticks" && Over(target);
 	}
 
 	protected override void Dropped(GameObject target)
 	{
-		base.GetComponent<SpriteRenderer>().enabled = false;
-		base.transform.GetChild(0).gameObject.SetActive(true);
-		MixingObj mixingObj = Object.FindObjectOfType<MixingObj>();
-		mixingObj.StartCoroutine(mixingObj.WorkMix(base.gameObject, this.startPos, base.GetComponent<SpriteRenderer>().sortingOrder));
+		GetComponent<SpriteRenderer>().enabled = false;
+		transform.GetChild(0).gameObject.SetActive(true);
+		MixingObj mixingObj = FindObjectOfType<MixingObj>();
+		mixingObj.StartCoroutine(mixingObj.WorkMix(gameObject, startPos, GetComponent<SpriteRenderer>().sortingOrder));
 	}
 }

@@ -12,17 +12,17 @@ public class OmeleteFillDrag : DropDrag
 
 	protected override void Dropped(GameObject target)
 	{
-		base.GetComponent<SpriteRenderer>().enabled = false;
-		base.transform.GetChild(1).gameObject.SetActive(true);
-		OmeleteMakingObj omeleteMakingObj = Object.FindObjectOfType<OmeleteMakingObj>();
+		GetComponent<SpriteRenderer>().enabled = false;
+		transform.GetChild(1).gameObject.SetActive(true);
+		OmeleteMakingObj omeleteMakingObj = FindObjectOfType<OmeleteMakingObj>();
 		if (omeleteMakingObj)
 		{
-			omeleteMakingObj.StartCoroutine(omeleteMakingObj.OmeleteFill(base.gameObject, this.startPos));
+			omeleteMakingObj.StartCoroutine(omeleteMakingObj.OmeleteFill(gameObject, startPos));
 		}
 		else
 		{
-			SteakMakingObj steakMakingObj = Object.FindObjectOfType<SteakMakingObj>();
-			steakMakingObj.StartCoroutine(steakMakingObj.OmeleteFill(base.gameObject, this.startPos));
+			SteakMakingObj steakMakingObj = FindObjectOfType<SteakMakingObj>();
+			steakMakingObj.StartCoroutine(steakMakingObj.OmeleteFill(gameObject, startPos));
 		}
 	}
 }

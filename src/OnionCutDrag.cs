@@ -4,13 +4,13 @@ public class OnionCutDrag : MonoBehaviour
 {
 	private void OnMouseDown()
 	{
-		this.offset = base.transform.localPosition.x - Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
+		offset = transform.localPosition.x - Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
 	}
 
 	private void OnMouseDrag()
 	{
-		float num = Camera.main.ScreenToWorldPoint(Input.mousePosition).x + this.offset;
-		if (UnityEngine.Object.FindObjectOfType<OnionCutObj>().Hori)
+		float num = Camera.main.ScreenToWorldPoint(Input.mousePosition).x + offset;
+		if (FindObjectOfType<OnionCutObj>().Hori)
 		{
 			num = Mathf.Max(num, OnionCutObj.xVal);
 		}
@@ -18,17 +18,17 @@ public class OnionCutDrag : MonoBehaviour
 		{
 			num = Mathf.Min(num, OnionCutObj.xVal);
 		}
-		base.transform.localPosition = new Vector3(num, base.transform.localPosition.y, base.transform.localPosition.z);
+		transform.localPosition = new Vector3(num, transform.localPosition.y, transform.localPosition.z);
 	}
 
 	private void OnMouseUp()
 	{
-		OnionCutObj onionCutObj = UnityEngine.Object.FindObjectOfType<OnionCutObj>();
-		UnityEngine.Object.Destroy(base.GetComponent<BoxCollider>());
-		UnityEngine.Object.Destroy(this);
-		base.transform.GetChild(0).gameObject.SetActive(false);
+		OnionCutObj onionCutObj = FindObjectOfType<OnionCutObj>();
+		Destroy(GetComponent<BoxCollider>());
+		Destroy(this);
+		transform.GetChild(0).gameObject.SetActive(false);
 		SoundManager.instance.PlaySound(SoundManager.instance.OnionCut);
-		onionCutObj.StartCoroutine(onionCutObj.OnionPieces(base.gameObject, base.transform.localPosition));
+		onionCutObj.StartCoroutine(onionCutObj.OnionPieces(gameObject, transform.localPosition));
 	}
 
 	private float offset;

@@ -5,20 +5,20 @@ public class OnionFryDrag : MonoBehaviour
 {
 	private void Start()
 	{
-		OnionFryDrag.Stop = true;
+		Stop = true;
 	}
 
 	private void OnMouseDown()
 	{
-		this.offset = base.transform.localPosition.x - Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
+		offset = transform.localPosition.x - Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
 	}
 
 	private void OnMouseDrag()
 	{
-		if (OnionFryDrag.Stop)
+		if (Stop)
 		{
-			float num = Camera.main.ScreenToWorldPoint(Input.mousePosition).x + this.offset;
-			base.transform.localPosition = new Vector3(num, base.transform.localPosition.y, base.transform.localPosition.z);
+			float num = Camera.main.ScreenToWorldPoint(Input.mousePosition).x + offset;
+			transform.localPosition = new Vector3(num, transform.localPosition.y, transform.localPosition.z);
 			OnionFryObj.BarBool = true;
 			OnionFryObj.Pointer_Bool = false;
 		}
@@ -26,7 +26,7 @@ public class OnionFryDrag : MonoBehaviour
 
 	private void OnMouseUp()
 	{
-		if (OnionFryDrag.Stop)
+		if (Stop)
 		{
 			OnionFryObj.BarBool = false;
 			OnionFryObj.Pointer_Bool = true;

@@ -8,19 +8,19 @@ public class PizzaCheeseDrag : DropDrag
 {
 	protected override GameObject Target()
 	{
-		return Object.FindObjectOfType<PizzaCheeseObj>().Pan;
+		return FindObjectOfType<PizzaCheeseObj>().Pan;
 	}
 
 	protected override void Dropped(GameObject target)
 	{
-		Transform father = base.transform.parent;
+		Transform father = transform.parent;
 		// Each piece adds an equal share of what is left, so the last one fills the bar to 2.16.
 		PizzaCheeseObj.val += (2.16f - PizzaCheeseObj.val) / father.childCount;
 		PizzaCheeseObj.BarBool = true;
-		base.transform.parent = target.transform;
+		transform.parent = target.transform;
 		if (father.childCount == 0)
 		{
-			PizzaCheeseObj obj = Object.FindObjectOfType<PizzaCheeseObj>();
+			PizzaCheeseObj obj = FindObjectOfType<PizzaCheeseObj>();
 			obj.StartCoroutine(WhenFilled(() => PizzaCheeseObj.BarBool, obj.CompCheck()));
 		}
 	}

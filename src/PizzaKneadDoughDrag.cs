@@ -5,19 +5,19 @@ public class PizzaKneadDoughDrag : MonoBehaviour
 {
 	private void OnMouseDown()
 	{
-		this.lastX = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
+		lastX = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
 	}
 
 	private void OnMouseDrag()
 	{
 		float x = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
-		PizzaKneadDoughObj.BarBool = PizzaKneadDoughObj.Comp_Bool && x != this.lastX;
-		if (x != this.lastX)
+		PizzaKneadDoughObj.BarBool = PizzaKneadDoughObj.Comp_Bool && x != lastX;
+		if (x != lastX)
 		{
-			PizzaKneadDoughObj obj = UnityEngine.Object.FindObjectOfType<PizzaKneadDoughObj>();
-			base.GetComponent<SpriteRenderer>().sprite = ((x > this.lastX) ? obj.HandR : obj.HandL);
+			PizzaKneadDoughObj obj = FindObjectOfType<PizzaKneadDoughObj>();
+			GetComponent<SpriteRenderer>().sprite = ((x > lastX) ? obj.HandR : obj.HandL);
 		}
-		this.lastX = x;
+		lastX = x;
 	}
 
 	private void OnMouseUp()

@@ -5,19 +5,19 @@ public class PizzaRollDoughDrag : MonoBehaviour
 {
 	private void OnMouseDown()
 	{
-		this.lastPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		lastPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 	}
 
 	private void OnMouseDrag()
 	{
 		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		this.Roll(PizzaRollDoughObj.Comp_Bool && vector != this.lastPos);
-		this.lastPos = vector;
+		Roll(PizzaRollDoughObj.Comp_Bool && vector != lastPos);
+		lastPos = vector;
 	}
 
 	private void OnMouseUp()
 	{
-		this.Roll(false);
+		Roll(false);
 	}
 
 	private void Roll(bool on)

@@ -7,23 +7,23 @@ public class PizzaSauceDrag : MonoBehaviour
 	{
 		iTween.Stop(GameObject.Find("HandAnim"));
 		GameObject.Find("HandAnim").GetComponent<SpriteRenderer>().enabled = false;
-		base.GetComponent<SpriteRenderer>().sprite = UnityEngine.Object.FindObjectOfType<PizzaSauceObj>().SauceKnife;
-		this.lastPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		GetComponent<SpriteRenderer>().sprite = FindObjectOfType<PizzaSauceObj>().SauceKnife;
+		lastPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 	}
 
 	private void OnMouseDrag()
 	{
 		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		base.transform.position = new Vector3(vector.x, vector.y, base.transform.position.z);
+		transform.position = new Vector3(vector.x, vector.y, transform.position.z);
 		Vector3 pan = GameObject.Find("Pan").transform.position;
-		PizzaSauceObj.BarBool = vector != this.lastPos && Mathf.Abs(vector.x - pan.x) < 1.5f && Mathf.Abs(vector.y - pan.y) < 1.5f;
+		PizzaSauceObj.BarBool = vector != lastPos && Mathf.Abs(vector.x - pan.x) < 1.5f && Mathf.Abs(vector.y - pan.y) < 1.5f;
 		Transform sauce = GameObject.Find("SaucePizza").transform;
 		if (PizzaSauceObj.BarBool)
 		{
 			float scale = Mathf.Min(sauce.localScale.x + 0.17f * Time.deltaTime, 1f);
 			sauce.localScale = new Vector3(scale, scale, 1f);
 		}
-		this.lastPos = vector;
+		lastPos = vector;
 	}
 
 	private void OnMouseUp()

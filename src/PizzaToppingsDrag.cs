@@ -8,19 +8,19 @@ public class PizzaToppingsDrag : DropDrag
 {
 	protected override GameObject Target()
 	{
-		return Object.FindObjectOfType<PizzaToppingsObj>().Pan;
+		return FindObjectOfType<PizzaToppingsObj>().Pan;
 	}
 
 	protected override void Dropped(GameObject target)
 	{
-		PizzaToppingsObj obj = Object.FindObjectOfType<PizzaToppingsObj>();
-		Transform father = base.transform.parent;
+		PizzaToppingsObj obj = FindObjectOfType<PizzaToppingsObj>();
+		Transform father = transform.parent;
 		if (father == GameObject.Find("PepperoniPlate").transform)
 		{
 			// Each slice adds an equal share of what is left, so the last one fills the bar to 2.16.
 			PizzaToppingsObj.val += (2.16f - PizzaToppingsObj.val) / father.childCount;
 			PizzaToppingsObj.BarBool = true;
-			base.transform.parent = target.transform;
+			transform.parent = target.transform;
 			if (father.childCount == 0)
 			{
 				obj.StartCoroutine(WhenFilled(() => PizzaToppingsObj.BarBool, obj.CompCheck()));
@@ -28,7 +28,7 @@ public class PizzaToppingsDrag : DropDrag
 		}
 		else
 		{
-			obj.StartCoroutine(obj.PlateWorking(base.transform.GetChild(0).gameObject, base.gameObject));
+			obj.StartCoroutine(obj.PlateWorking(transform.GetChild(0).gameObject, gameObject));
 		}
 	}
 }

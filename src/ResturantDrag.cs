@@ -7,17 +7,17 @@ public class ResturantDrag : DropDrag
 {
 	protected override GameObject Target()
 	{
-		return Object.FindObjectOfType<ResturantObj>().Paths[ResturantObj.TableNmbr];
+		return FindObjectOfType<ResturantObj>().Paths[ResturantObj.TableNmbr];
 	}
 
 	protected override bool Takes(GameObject target)
 	{
-		return target.activeInHierarchy && base.Over(target);
+		return target.activeInHierarchy && Over(target);
 	}
 
 	protected override void Dropped(GameObject target)
 	{
-		base.transform.position = new Vector3(target.transform.position.x, target.transform.position.y, base.transform.position.z);
+		transform.position = new Vector3(target.transform.position.x, target.transform.position.y, transform.position.z);
 		GameObject.Find("HandAnim").GetComponent<SpriteRenderer>().enabled = false;
 	}
 }
