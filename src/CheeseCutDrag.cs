@@ -11,15 +11,15 @@ public class CheeseCutDrag : MonoBehaviour
 
 	private void OnMouseDrag()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
-		vector.z = transform.position.z;
+		Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
+		point.z = transform.position.z;
 		// Only a moving tool works: the bar grows toward 2.16 while the pointer moves.
-		if (vector != transform.position)
+		if (point != transform.position)
 		{
-			SpriteRenderer component = GameObject.Find("Fill").GetComponent<SpriteRenderer>();
-			component.size = new Vector2(Mathf.Min(component.size.x + 0.5f * Time.deltaTime, 2.16f), component.size.y);
+			SpriteRenderer fill = GameObject.Find("Fill").GetComponent<SpriteRenderer>();
+			fill.size = new Vector2(Mathf.Min(fill.size.x + 0.5f * Time.deltaTime, 2.16f), fill.size.y);
 		}
-		transform.position = vector;
+		transform.position = point;
 	}
 
 	private void OnMouseUp()

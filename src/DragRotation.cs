@@ -19,10 +19,10 @@ public class DragRotation : MonoBehaviour
 
 	private void OnMouseDown()
 	{
-		Vector3 vector = Camera.main.WorldToScreenPoint(transform.position);
-		vector = Input.mousePosition - vector;
+		Vector3 dir = Camera.main.WorldToScreenPoint(transform.position);
+		dir = Input.mousePosition - dir;
 		// baseAngle keeps the handle from jumping to the pointer's angle when the drag begins.
-		baseAngle = Mathf.Atan2(vector.y, vector.x) * Mathf.Rad2Deg;
+		baseAngle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 		baseAngle -= Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
 		SoundManager.instance.PlaySound(SoundManager.instance.ClickSound);
 		GameObject.Find("Arrow").GetComponent<SpriteRenderer>().enabled = false;
@@ -34,12 +34,12 @@ public class DragRotation : MonoBehaviour
 
 	private void OnMouseDrag()
 	{
-		Vector3 vector = Camera.main.WorldToScreenPoint(transform.position);
-		vector = Input.mousePosition - vector;
-		float num = Mathf.Atan2(vector.y, vector.x) * Mathf.Rad2Deg - baseAngle;
+		Vector3 dir = Camera.main.WorldToScreenPoint(transform.position);
+		dir = Input.mousePosition - dir;
+		float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg - baseAngle;
 		// The sign of the shortest signed angle shows the drag direction; only negative
 		// (clockwise) motion counts.
-		float num2 = Mathf.DeltaAngle(transform.rotation.eulerAngles.z, num);
+		float delta = Mathf.DeltaAngle(transform.rotation.eulerAngles.z, angle);
 		if (rotationFlag == 0)
 		{
 			zVal = gameObject.transform.localRotation.z;
@@ -51,15 +51,15 @@ public class DragRotation : MonoBehaviour
 		{
 			rotationFlag = 0;
 		}
-		if (num2 > 0f)
+		if (delta > 0f)
 		{
-			transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, num));
+			transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, angle));
 			GameObject.Find("MinceMeat").GetComponent<Animator>().enabled = false;
 			MeatMinceObj.BarBool = false;
 		}
-		if (num2 < 0f)
+		if (delta < 0f)
 		{
-			transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, num));
+			transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, angle));
 			if (rotationFlag == 0)
 			{
 				count++;

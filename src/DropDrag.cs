@@ -16,8 +16,8 @@ public abstract class DropDrag : MonoBehaviour
 
 	protected virtual void OnMouseDrag()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
-		transform.position = new Vector3(vector.x, vector.y, transform.position.z);
+		Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
+		transform.position = new Vector3(point.x, point.y, transform.position.z);
 	}
 
 	protected virtual void OnMouseUp()
@@ -42,8 +42,8 @@ public abstract class DropDrag : MonoBehaviour
 	// Within a unit of the target's position, across and up.
 	protected bool Over(GameObject target)
 	{
-		Vector3 vector = target.transform.position;
-		return Mathf.Abs(transform.position.x - vector.x) < 1f && Mathf.Abs(transform.position.y - vector.y) < 1f;
+		Vector3 at = target.transform.position;
+		return Mathf.Abs(transform.position.x - at.x) < 1f && Mathf.Abs(transform.position.y - at.y) < 1f;
 	}
 
 	// Runs the step's check once the bar has grown to its last share, whatever the number of pieces.

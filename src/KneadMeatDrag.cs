@@ -10,8 +10,8 @@ public class KneadMeatDrag : MonoBehaviour
 
 	private void OnMouseDrag()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
-		transform.position = new Vector3(vector.x, vector.y, transform.position.z);
+		Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
+		transform.position = new Vector3(point.x, point.y, transform.position.z);
 		KneadMeatObj.BarBool = true;
 		GetComponent<SpriteRenderer>().sprite = FindObjectOfType<KneadMeatObj>().CloseHand;
 		if (!GameObject.Find("SpoonMix").GetComponent<AudioSource>().isPlaying)

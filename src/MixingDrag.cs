@@ -16,13 +16,13 @@ public class MixingDrag : DropDrag
 
 	protected override void OnMouseDrag()
 	{
-		Vector3 vector = transform.position;
+		Vector3 before = transform.position;
 		base.OnMouseDrag();
 		// The sticks stir only while they move in the bowl: the bar grows toward 2.16.
-		if (name == "Sticks" && vector != transform.position && Over(Target()))
+		if (name == "Sticks" && before != transform.position && Over(Target()))
 		{
-			SpriteRenderer component = GameObject.Find("Fill").GetComponent<SpriteRenderer>();
-			component.size = new Vector2(Mathf.Min(component.size.x + 0.5f * Time.deltaTime, 2.16f), component.size.y);
+			SpriteRenderer fill = GameObject.Find("Fill").GetComponent<SpriteRenderer>();
+			fill.size = new Vector2(Mathf.Min(fill.size.x + 0.5f * Time.deltaTime, 2.16f), fill.size.y);
 		}
 	}
 

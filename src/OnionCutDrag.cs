@@ -9,16 +9,16 @@ public class OnionCutDrag : MonoBehaviour
 
 	private void OnMouseDrag()
 	{
-		float num = Camera.main.ScreenToWorldPoint(Input.mousePosition).x + offset;
+		float x = Camera.main.ScreenToWorldPoint(Input.mousePosition).x + offset;
 		if (FindObjectOfType<OnionCutObj>().Hori)
 		{
-			num = Mathf.Max(num, OnionCutObj.xVal);
+			x = Mathf.Max(x, OnionCutObj.xVal);
 		}
 		else
 		{
-			num = Mathf.Min(num, OnionCutObj.xVal);
+			x = Mathf.Min(x, OnionCutObj.xVal);
 		}
-		transform.localPosition = new Vector3(num, transform.localPosition.y, transform.localPosition.z);
+		transform.localPosition = new Vector3(x, transform.localPosition.y, transform.localPosition.z);
 	}
 
 	private void OnMouseUp()

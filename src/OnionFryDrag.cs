@@ -17,8 +17,8 @@ public class OnionFryDrag : MonoBehaviour
 	{
 		if (Stop)
 		{
-			float num = Camera.main.ScreenToWorldPoint(Input.mousePosition).x + offset;
-			transform.localPosition = new Vector3(num, transform.localPosition.y, transform.localPosition.z);
+			float x = Camera.main.ScreenToWorldPoint(Input.mousePosition).x + offset;
+			transform.localPosition = new Vector3(x, transform.localPosition.y, transform.localPosition.z);
 			OnionFryObj.BarBool = true;
 			OnionFryObj.Pointer_Bool = false;
 		}

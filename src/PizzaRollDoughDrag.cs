@@ -10,9 +10,9 @@ public class PizzaRollDoughDrag : MonoBehaviour
 
 	private void OnMouseDrag()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		Roll(PizzaRollDoughObj.Comp_Bool && vector != lastPos);
-		lastPos = vector;
+		Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		Roll(PizzaRollDoughObj.Comp_Bool && point != lastPos);
+		lastPos = point;
 	}
 
 	private void OnMouseUp()

@@ -13,17 +13,17 @@ public class PizzaSauceDrag : MonoBehaviour
 
 	private void OnMouseDrag()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		transform.position = new Vector3(vector.x, vector.y, transform.position.z);
+		Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		transform.position = new Vector3(point.x, point.y, transform.position.z);
 		Vector3 pan = GameObject.Find("Pan").transform.position;
-		PizzaSauceObj.BarBool = vector != lastPos && Mathf.Abs(vector.x - pan.x) < 1.5f && Mathf.Abs(vector.y - pan.y) < 1.5f;
+		PizzaSauceObj.BarBool = point != lastPos && Mathf.Abs(point.x - pan.x) < 1.5f && Mathf.Abs(point.y - pan.y) < 1.5f;
 		Transform sauce = GameObject.Find("SaucePizza").transform;
 		if (PizzaSauceObj.BarBool)
 		{
 			float scale = Mathf.Min(sauce.localScale.x + 0.17f * Time.deltaTime, 1f);
 			sauce.localScale = new Vector3(scale, scale, 1f);
 		}
-		lastPos = vector;
+		lastPos = point;
 	}
 
 	private void OnMouseUp()
