@@ -69,10 +69,10 @@ public class SelectionObj : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("OneTime",0);
 		}
-			StartCoroutine (SoundWork());
+			StartCoroutine (CharacterWork());
 	}
 
-	IEnumerator SoundWork()
+	IEnumerator CharacterWork()
 	{
 		yield return new WaitForSeconds(0.8f);
 		GameObject.Find("Characters").GetComponent<SpriteRenderer>().sprite=Charcter2;

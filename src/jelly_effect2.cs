@@ -4,16 +4,16 @@ public class jelly_effect2 : MonoBehaviour
 {
 	private void Start()
 	{
-		bht();
+		Shrink();
 	}
 
-	private void bht()
+	private void Shrink()
 	{
-		iTween.ScaleTo(gameObject, iTween.Hash("x", 0.95f, "y", 0.95f, "time", 0.85f, "easetype", iTween.EaseType.linear, "oncomplete", "bht2", "oncompletetarget", gameObject));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 0.95f, "y", 0.95f, "time", 0.85f, "easetype", iTween.EaseType.linear, "oncomplete", "Grow", "oncompletetarget", gameObject));
 	}
 
-	private void bht2()
+	private void Grow()
 	{
-		iTween.ScaleTo(gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 0.65f, "easetype", iTween.EaseType.linear, "oncomplete", "bht", "oncompletetarget", gameObject));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 0.65f, "easetype", iTween.EaseType.linear, "oncomplete", "Shrink", "oncompletetarget", gameObject));
 	}
 }
