@@ -81,7 +81,7 @@ public class CabbageIngredObj : MonoBehaviour
 			BarBool = false;
 		}
 	}
-	public IEnumerator OnionsWorking(GameObject obj1)
+	public IEnumerator OnionsWorking(GameObject plate)
 	{
 		yield return new WaitForSeconds(0.4f);
 		// Re-parenting into the bowl keeps the onions with it before their children jump to random
@@ -102,23 +102,23 @@ public class CabbageIngredObj : MonoBehaviour
 		}
 		yield return new WaitForSeconds(0.5f);
 
-		iTween.RotateTo(obj1,iTween.Hash("z", 0f,"time", 0.1f, "easetype", iTween.EaseType.linear));
-		obj1.transform.DOLocalJump(new Vector3(-7f,0.56f,0),1.5f,1,0.4f).SetEase(Ease.Linear).SetDelay(0f);
+		iTween.RotateTo(plate,iTween.Hash("z", 0f,"time", 0.1f, "easetype", iTween.EaseType.linear));
+		plate.transform.DOLocalJump(new Vector3(-7f,0.56f,0),1.5f,1,0.4f).SetEase(Ease.Linear).SetDelay(0f);
 
 		// Enabling dragging on the next item only here forces the order onions, crumbs, salt,
 		// nutmeg, black pepper.
 		GameObject.Find("CrumsBowl").AddComponent<CabbageIngredDrag>();
 		GameObject.Find("CrumsBowl").AddComponent<ScaleBtnEffect>();
 	}
-	public IEnumerator CrumsWorking(GameObject obj1)
+	public IEnumerator CrumsWorking(GameObject item)
 	{
 		yield return new WaitForSeconds(0.4f);
-		obj1.transform.GetChild(1).gameObject.SetActive(true);
+		item.transform.GetChild(1).gameObject.SetActive(true);
 
 		// Ping-pong shakes the item while pouring; it only stops at the iTween.Stop after 4.5 s.
-		iTween.MoveTo(obj1,iTween.Hash("x",obj1.transform.localPosition.x - 0.3f,"time", 0.1f,"delay",0f,"islocal",true,"easetype", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+		iTween.MoveTo(item,iTween.Hash("x",item.transform.localPosition.x - 0.3f,"time", 0.1f,"delay",0f,"islocal",true,"easetype", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
 
-		if(obj1.name == "CrumsBowl")
+		if(item.name == "CrumsBowl")
 		{
 			iTween.ScaleTo(GameObject.Find("BreadCrums"),iTween.Hash("x",0.5f,"y",0.1f,"time",4.4f,"easetype",iTween.EaseType.linear));
 		}
@@ -129,37 +129,37 @@ public class CabbageIngredObj : MonoBehaviour
 
 		// The pile named "P" plus the item's name must exist in the scene, or the find returns
 		// null.
-		iTween.ScaleTo(GameObject.Find("P"+obj1.name),iTween.Hash("x",0.5f,"y",0.5f,"time",4.5f,"easetype",iTween.EaseType.linear));
+		iTween.ScaleTo(GameObject.Find("P"+item.name),iTween.Hash("x",0.5f,"y",0.5f,"time",4.5f,"easetype",iTween.EaseType.linear));
 
 		val+= 0.432f;
 
 		BarBool = true;
 
 		yield return new WaitForSeconds(4.5f);
-		iTween.Stop(obj1);
+		iTween.Stop(item);
 		// Only the salt, nutmeg and pepper start this loop; stopping it after crumbs is still
 		// called.
 		SoundManager.instance.StopLoop(SoundManager.instance.SaltPouring);
 
 		yield return new WaitForSeconds(0.01f);
-		iTween.RotateTo(obj1,iTween.Hash("z", 0f,"time", 0.1f, "easetype", iTween.EaseType.linear));
-		obj1.transform.DOLocalJump(new Vector3(-7f,0.56f,0),1.5f,1,0.4f).SetEase(Ease.Linear).SetDelay(0f);
-		if(obj1.name == "CrumsBowl")
+		iTween.RotateTo(item,iTween.Hash("z", 0f,"time", 0.1f, "easetype", iTween.EaseType.linear));
+		item.transform.DOLocalJump(new Vector3(-7f,0.56f,0),1.5f,1,0.4f).SetEase(Ease.Linear).SetDelay(0f);
+		if(item.name == "CrumsBowl")
 		{
 			GameObject.Find("Salt").AddComponent<CabbageIngredDrag>();
 			GameObject.Find("Salt").AddComponent<ScaleBtnEffect>();
 		}
-		else if(obj1.name == "Salt")
+		else if(item.name == "Salt")
 		{
 			GameObject.Find("Nutmeg").AddComponent<CabbageIngredDrag>();
 			GameObject.Find("Nutmeg").AddComponent<ScaleBtnEffect>();
 		}
-		else if(obj1.name == "Nutmeg")
+		else if(item.name == "Nutmeg")
 		{
 			GameObject.Find("BlackPepper").AddComponent<CabbageIngredDrag>();
 			GameObject.Find("BlackPepper").AddComponent<ScaleBtnEffect>();
 		}
-		else if(obj1.name == "BlackPepper")
+		else if(item.name == "BlackPepper")
 		{
 			StartCoroutine(CompCheck());
 		}

@@ -89,7 +89,7 @@ public class CabbageSoakObj : MonoBehaviour
 		}
 	}
 
-	public IEnumerator PlateWorking(GameObject obj,GameObject obj1)
+	public IEnumerator PlateWorking(GameObject obj,GameObject plate)
 	{
 		yield return new WaitForSeconds (0.41f);
 		// Parenting the food to the pan makes it move with the pan from here on.
@@ -105,7 +105,7 @@ public class CabbageSoakObj : MonoBehaviour
 		}
 
 		yield return new WaitForSeconds (0.5f);
-		obj1.transform.DOLocalJump (new Vector3(-7.0f, 0.56f, 0), 1.5f, 1, 0.3f).SetEase(Ease.Linear).SetDelay (0);
+		plate.transform.DOLocalJump (new Vector3(-7.0f, 0.56f, 0), 1.5f, 1, 0.3f).SetEase(Ease.Linear).SetDelay (0);
 		GameObject.Find ("Panner").transform.DOLocalMove (new Vector3(2.06f, -1.07f, 0),0.3f).SetEase (Ease.Linear);
 
 

@@ -108,9 +108,9 @@ public class KneadMeatObj : MonoBehaviour
         while (Val_Child < OnionsCutted.transform.childCount-1 ) {
             
             Val_Child +=1 ;
-            float val1 = Random.Range(-0.871f,0.458f);
-            float val2 = Random.Range(-1.93f,-0.939f);
-            OnionsCutted.transform.GetChild(Val_Child).transform.DOLocalJump (new Vector3(val1 , val2 , 0) , 0.3f , 1 , 0.5f , false ).SetEase(Ease.Linear);
+            float x = Random.Range(-0.871f,0.458f);
+            float y = Random.Range(-1.93f,-0.939f);
+            OnionsCutted.transform.GetChild(Val_Child).transform.DOLocalJump (new Vector3(x , y , 0) , 0.3f , 1 , 0.5f , false ).SetEase(Ease.Linear);
         }
         yield return new WaitForSeconds(0.75f);
         MeatHand.transform.DOLocalMove(new Vector3(-0.01f,-1.38f,0), 0.5f).SetEase(Ease.Linear);

@@ -91,9 +91,9 @@ public class MatchingObj : MonoBehaviour
         if (GameObject.Find("Creation").transform.childCount > 0)
         {
             yield return new WaitForSeconds(.3f);
-            GameObject Dumm = GameObject.Find("Creation").transform.GetChild(Random.Range(0, GameObject.Find("Creation").transform.childCount)).gameObject;
+            GameObject shape = GameObject.Find("Creation").transform.GetChild(Random.Range(0, GameObject.Find("Creation").transform.childCount)).gameObject;
             iTween.ScaleTo(
-                Dumm,
+                shape,
                 iTween.Hash(
                     "x", 1f, "y", 1f,
                     "time", 0.3f,
@@ -101,7 +101,7 @@ public class MatchingObj : MonoBehaviour
                     )
                  );
             yield return new WaitForSeconds(.3f);
-            Dumm.AddComponent<MatchShapeDrag>();
+            shape.AddComponent<MatchShapeDrag>();
         }
         else
         {

@@ -24,11 +24,11 @@ public class PizzaSelectionObj : MonoBehaviour {
 		}
 		else
 		{
-			foreach (GameObject Level_Buttons in LevelButtons) 
+			foreach (GameObject LevelBtn in LevelButtons) 
 			{
-				Level_Buttons.GetComponent<tk2dButton>().enabled = true;
-				Level_Buttons.GetComponent<jelly_effect2>().enabled = true;
-				Level_Buttons.GetComponent<SpriteRenderer> ().color = ReadyUse;
+				LevelBtn.GetComponent<tk2dButton>().enabled = true;
+				LevelBtn.GetComponent<jelly_effect2>().enabled = true;
+				LevelBtn.GetComponent<SpriteRenderer> ().color = ReadyUse;
 			}
 		}
 	}

@@ -122,7 +122,7 @@ public class PizzaToppingsObj : MonoBehaviour
 	}
 
 
-	public IEnumerator PlateWorking(GameObject obj,GameObject obj1)
+	public IEnumerator PlateWorking(GameObject obj,GameObject plate)
 	{
 		
 		yield return new WaitForSeconds(0.41f);
@@ -132,24 +132,24 @@ public class PizzaToppingsObj : MonoBehaviour
 		
 		for(int i=0;i<obj.transform.childCount;i++)
 		{
-			float n = Random.Range (-0.85f, 0.33f);
-			float n1 = Random.Range (-2.33f, -1.26f);
+			float x = Random.Range (-0.85f, 0.33f);
+			float y = Random.Range (-2.33f, -1.26f);
 			
-			obj.transform.GetChild (i).transform.DOLocalJump(new Vector3(n,n1,0f),0.5f,1,0.5f,false).SetEase(Ease.Linear);
+			obj.transform.GetChild (i).transform.DOLocalJump(new Vector3(x,y,0f),0.5f,1,0.5f,false).SetEase(Ease.Linear);
 		}
 		yield return new WaitForSeconds(0.5f);
 
-		obj1.transform.DOLocalJump(new Vector3(-7f,0.56f,0f),1.5f,1,0.3f,false).SetEase(Ease.Linear).SetDelay(0f);
+		plate.transform.DOLocalJump(new Vector3(-7f,0.56f,0f),1.5f,1,0.3f,false).SetEase(Ease.Linear).SetDelay(0f);
 
 		// Plates come onion, bell pepper, pepperoni, and the pepperoni stage starts the moving
 		// pan.
-		if(obj1.name=="OnionPlate")
+		if(plate.name=="OnionPlate")
 		{
 			GameObject.Find("BellpepperPlate").transform.DOLocalMove(new Vector3(3.2f,-0.94f,0f),0.3f,false).SetEase(Ease.Linear);
 			yield return new WaitForSeconds(0.3f);
 			GameObject.Find("BellpepperPlate").AddComponent<PizzaToppingsDrag>();
 		}
-		else if(obj1.name=="BellpepperPlate")
+		else if(plate.name=="BellpepperPlate")
 		{
 			GameObject.Find("PepperoniPlate").transform.DOLocalMove(new Vector3(3.2f,-0.94f,0f),0.3f,false).SetEase(Ease.Linear);
 			for(int i=0;i<GameObject.Find("PepperoniPlate").transform.childCount;i++)

@@ -21,10 +21,10 @@ public class SteakSelectionObj : MonoBehaviour
 
 
 		} else {
-			foreach (GameObject buttons in LevelButtons) {
-				buttons.GetComponent<tk2dButton> ().enabled = true;
-				buttons.GetComponent<jelly_effect2> ().enabled = true;
-				buttons.GetComponent<SpriteRenderer> ().color = ReadyUse;
+			foreach (GameObject LevelBtn in LevelButtons) {
+				LevelBtn.GetComponent<tk2dButton> ().enabled = true;
+				LevelBtn.GetComponent<jelly_effect2> ().enabled = true;
+				LevelBtn.GetComponent<SpriteRenderer> ().color = ReadyUse;
 			}
 		}
 
