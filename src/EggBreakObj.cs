@@ -93,7 +93,6 @@ public class EggBreakObj : MonoBehaviour
 				SelectionObj.Cheese_LockNum = 2;
 			}
 		}
-		yield break;
 	}
 
 	private void PauseClick()

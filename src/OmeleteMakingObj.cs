@@ -33,7 +33,6 @@ public class OmeleteMakingObj : MonoBehaviour
     #region PUBLIC BOOLEAN
     public static bool OmelteServe = false;
     #endregion
-    private static TweenCallback lf;
     // Use this for initialization
     #region MONOBEHAVIOURS
     void Start()

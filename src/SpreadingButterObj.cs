@@ -12,7 +12,6 @@ public class SpreadingButterObj : MonoBehaviour {
 	public GameObject Needle;
 	public GameObject PausePopup;
 	public SpriteRenderer FillBar;
-	static TweenCallback nh;
 	float Timer = 40;
 
 	void Start () {

@@ -27,7 +27,7 @@ public class SteakMakingObj : MonoBehaviour
 	void Start ()
 	{
 		Screen.orientation = ScreenOrientation.Landscape;
-		Camera.main.GetComponent<Camera>().aspect  =1.5f;
+		Camera.main.aspect  =1.5f;
 		Steak_Serve=false;
 
 		if (SelectionObj.SteakMaker == true) {

@@ -34,7 +34,7 @@ public class SteakSelectionObj : MonoBehaviour
 	void Start ()
 	{
 		Screen.orientation = ScreenOrientation.Landscape;
-		Camera.main.GetComponent<Camera>().aspect  =1.5f;
+		Camera.main.aspect  =1.5f;
 
 		iTween.ScaleTo (GameObject.Find ("Level_Buttons"), iTween.Hash ("x", 1f, "y", 1f, "time", 1.0f, "easetype", iTween.EaseType.easeOutElastic));
 

@@ -161,12 +161,9 @@ public class TsAdsManager : MonoBehaviour {
 	
 	public void InitializeUnityAds()
 	{
-		string temp = null;
-			
-			temp = AndroidUnityIDLoc;
 		// Initializes only where the platform reports Unity Ads support.
 		if (UnityEngine.Advertisements.Advertisement.isSupported) {
-			UnityEngine.Advertisements.Advertisement.Initialize(temp);
+			UnityEngine.Advertisements.Advertisement.Initialize(AndroidUnityIDLoc);
 		}
 		
 	}
@@ -175,9 +172,6 @@ public class TsAdsManager : MonoBehaviour {
 	
 	public static void ShowUnityAd() 
 	{
-		string temp = null;
-			
-			temp = AndroidUnityIDLoc;
 		// Falls back to the AdMob interstitial when no Unity ad is ready.
 		if (UnityEngine.Advertisements.Advertisement.IsReady()) {
 			UnityEngine.Advertisements.Advertisement.Show();
